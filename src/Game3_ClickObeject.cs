@@ -312,7 +312,6 @@ public class Game3_ClickObeject : MonoBehaviour
     }
     IEnumerator click_next()
     {
-        issuggest = false;
         // Iterating in reverse lets RemoveAt run without skipping entries.
         for (int i = listgameobeject.Count - 1; i >= 0; i--)
         {
@@ -329,6 +328,7 @@ public class Game3_ClickObeject : MonoBehaviour
         gamecontroller.addnewdata();
         gamecontroller.GetComponent<Fading>().BeginFade(-1);
         iswin = true;
+        issuggest = false;
         startTime = Time.time;
         isplay = true;
 
@@ -343,7 +343,6 @@ public class Game3_ClickObeject : MonoBehaviour
         }
         else
         {
-            issuggest = false;
             for (int i = listgameobeject.Count - 1; i >= 0; i--)
             {
                 Destroy(listgameobeject[i]);
@@ -359,6 +358,7 @@ public class Game3_ClickObeject : MonoBehaviour
             gamecontroller.addnewdata();
             gamecontroller.GetComponent<Fading>().BeginFade(-1);
             iswin = true;
+            issuggest = false;
             startTime = Time.time;
             isplay = true;
         }

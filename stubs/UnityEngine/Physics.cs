@@ -12,27 +12,19 @@ namespace UnityEngine
 		public Vector2 size = new Vector2(1, 1);
 		public Vector2 offset;
 
-		internal bool Box(out Vector2 min, out Vector2 max)
+		internal void Box(out Vector2 min, out Vector2 max)
 		{
 			Vector3 s = transform.lossyScale;
 			Vector2 half = new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2);
 			Vector2 centre = (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
 			min = centre - half;
 			max = centre + half;
-			return true;
 		}
 
 		public bool OverlapPoint(Vector2 point)
 		{
 			Box(out Vector2 min, out Vector2 max);
 			return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
-		}
-
-		internal bool Overlaps(Collider2D other)
-		{
-			Box(out Vector2 a0, out Vector2 a1);
-			other.Box(out Vector2 b0, out Vector2 b1);
-			return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y;
 		}
 
 		internal bool Live { get { return !destroyed && enabled && gameObject.inScene && gameObject.activeInHierarchy; } }
@@ -96,12 +88,15 @@ namespace UnityEngine
 			List<Collider2D> all = Colliders().ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			Rigidbody2D[] bodies = all.Select(c => c.gameObject.GetComponentInParent<Rigidbody2D>()).ToArray();
+			Vector2[] min = new Vector2[all.Count], max = new Vector2[all.Count];
+			for (int i = 0; i < all.Count; i++) all[i].Box(out min[i], out max[i]);
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					// Colliders of one body don't touch each other, nor do two without a body.
 					if (ReferenceEquals(bodies[i], bodies[j])) continue;
-					if (all[i].Overlaps(all[j])) now.Add(Key(all[i], all[j]));
+					if (min[i].x <= max[j].x && min[j].x <= max[i].x && min[i].y <= max[j].y && min[j].y <= max[i].y)
+						now.Add(Key(all[i], all[j]));
 				}
 			foreach (var pair in touching.Where(p => !now.Contains(p)).ToList()) Send(pair, "OnTriggerExit2D");
 			foreach (var pair in now.Where(p => !touching.Contains(p)).ToList()) Send(pair, "OnTriggerEnter2D");
@@ -114,10 +109,11 @@ namespace UnityEngine
 			return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
 		}
 
+		// A pair that parts because a collider was turned off or destroyed still tells the other side.
 		static void Send((Collider2D, Collider2D) pair, string message)
 		{
-			if (pair.Item1.Live && pair.Item2.Live) Engine.Broadcast(pair.Item1.gameObject, message, pair.Item2);
-			if (pair.Item1.Live && pair.Item2.Live) Engine.Broadcast(pair.Item2.gameObject, message, pair.Item1);
+			if (!pair.Item1.destroyed) Engine.Broadcast(pair.Item1.gameObject, message, pair.Item2);
+			if (!pair.Item2.destroyed) Engine.Broadcast(pair.Item2.gameObject, message, pair.Item1);
 		}
 	}
 
