@@ -103,9 +103,9 @@ namespace UnityEngine
 			finally { building--; }
 		}
 
-		public static void Press(float x, float y) { Input.position = new Vector3(x, y, 0); Input.down = true; Input.held = true; }
+		public static void Press(float x, float y) { Input.position = new Vector3(x, y, 0); Input.down = true; }
 		public static void MoveMouse(float x, float y) { Input.position = new Vector3(x, y, 0); }
-		public static void Release(float x, float y) { Input.position = new Vector3(x, y, 0); Input.up = true; Input.held = false; }
+		public static void Release(float x, float y) { Input.position = new Vector3(x, y, 0); Input.up = true; }
 
 		/// <summary>The scene's objects, active ones only unless asked.</summary>
 		public static IEnumerable<GameObject> Objects(bool includeInactive)
@@ -248,11 +248,7 @@ namespace UnityEngine
 		/// <summary>Calls a method, printing what it throws as Unity's console would.</summary>
 		internal static void Call(MonoBehaviour b, MethodInfo m, params object[] args)
 		{
-			try
-			{
-				object result = m.Invoke(b, m.GetParameters().Length == 0 ? null : args);
-				if (result is IEnumerator routine) StartCoroutine(b, routine);
-			}
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
 			catch (Exception e) { Report(e); }
 		}
 

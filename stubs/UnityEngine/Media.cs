@@ -50,8 +50,6 @@ namespace UnityEngine
 		bool heard;
 		readonly List<AudioClip> shots = new List<AudioClip>();
 
-		public bool isPlaying { get { return playing; } }
-
 		public void Play()
 		{
 			playing = true;

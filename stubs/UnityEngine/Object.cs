@@ -47,12 +47,6 @@ namespace UnityEngine
 			return copy.GetComponent(original.GetType()) as T;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
@@ -198,12 +192,10 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 local;
 		Quaternion localRot = Quaternion.identity;
@@ -211,20 +203,14 @@ namespace UnityEngine
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 localPosition { get { return local; } set { local = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
 		public Vector3 lossyScale
 		{

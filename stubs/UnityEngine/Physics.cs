@@ -46,7 +46,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics2D
@@ -155,19 +154,17 @@ namespace UnityEngine
 		internal static Vector3 position;
 		internal static bool down;
 		internal static bool up;
-		internal static bool held;
 		internal static GameObject target;
 
 		internal static void Clear()
 		{
 			position = Vector3.zero;
-			down = up = held = false;
+			down = up = false;
 			target = null;
 		}
 
 		public static Vector3 mousePosition { get { return position; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 	}
 }
