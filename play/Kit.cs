@@ -1,6 +1,5 @@
 // The host's building blocks: what Unity's editor would hold in the scenes and prefabs, made in code
 // with blank placeholder art (every sprite is a Sprite named after what it stands for).
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -77,14 +76,6 @@ static class Kit
 	}
 
 	public static GameObject Prefab(GameObject g) { return Engine.Prefab(g); }
-
-	public static T Prefab<T>(string name, Func<GameObject, T> fill) where T : Component
-	{
-		GameObject g = Obj(name, 0, 0);
-		T made = fill(g);
-		Engine.Prefab(g);
-		return made;
-	}
 
 	// ---- effects: the game's own effect scripts on small prefabs ----
 
