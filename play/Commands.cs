@@ -65,7 +65,7 @@ public static class Commands
 	/// <summary>One line for each active object whose name or tag holds the text, then each fade's level.</summary>
 	static void Show(string text)
 	{
-		foreach (GameObject g in Engine.Objects(false))
+		foreach (GameObject g in Engine.Objects())
 		{
 			if (g.name.IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0 && g.tag.IndexOf(text, StringComparison.OrdinalIgnoreCase) < 0) continue;
 			string line = "  " + g.name + (g.tag == "Untagged" ? "" : " [" + g.tag + "]")
@@ -76,7 +76,7 @@ public static class Commands
 			if (t != null) line += " text \"" + t.text + "\"";
 			Engine.Output(line);
 		}
-		foreach (Fading f in Engine.Objects(false).Select(g => g.GetComponent<Fading>()).Where(f => f != null))
+		foreach (Fading f in Engine.Objects().Select(g => g.GetComponent<Fading>()).Where(f => f != null))
 			Engine.Output("  fade " + f.name + " " + f.Level.ToString("0.00", CultureInfo.InvariantCulture));
 	}
 }

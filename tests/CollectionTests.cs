@@ -17,7 +17,7 @@ public class CollectionTests : Session
 		Assert.Equal("99+", Count(Find("7")));
 		Assert.Equal(new Vector2(25, 0.75f), (Vector2)Find("7").transform.position);
 		Assert.Null(Find("gift_shadow2(Clone)"));
-		Assert.Equal(16, Engine.Objects(false).Count(g => g.name.StartsWith("gift_shadow")));
+		Assert.Equal(16, Engine.Objects().Count(g => g.name.StartsWith("gift_shadow")));
 		Assert.Equal(new Vector2(15, -3.25f), (Vector2)Find("gift_shadow17(Clone)").transform.position);
 	}
 

@@ -35,7 +35,7 @@ public class Game3Tests : Session
 	{
 		Start("Game3", ("Game3_Index", 2));
 		Do("wait 0.1");
-		Assert.Single(Engine.Objects(false), g => g.name.StartsWith("bg") && g.name.EndsWith("(Clone)"));
+		Assert.Single(Engine.Objects(), g => g.name.StartsWith("bg") && g.name.EndsWith("(Clone)"));
 		Assert.Equal(10, Tagged("pencil").Count(g => g.name == "cat(Clone)"));
 		Vector3 reference = Tagged("done").Single().transform.position;
 		Assert.Equal(new Vector3(6.5f, 5, 0), reference);

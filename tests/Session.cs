@@ -41,6 +41,6 @@ public abstract class Session
 
 	protected static GameObject[] All(string name)
 	{
-		return Engine.Objects(false).Where(g => g.name == name).ToArray();
+		return Engine.Objects().Where(g => g.name == name).ToArray();
 	}
 }

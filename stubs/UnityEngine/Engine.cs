@@ -107,10 +107,10 @@ namespace UnityEngine
 		public static void MoveMouse(float x, float y) { Input.position = new Vector3(x, y, 0); }
 		public static void Release(float x, float y) { Input.position = new Vector3(x, y, 0); Input.up = true; }
 
-		/// <summary>The scene's objects, active ones only unless asked.</summary>
-		public static IEnumerable<GameObject> Objects(bool includeInactive)
+		/// <summary>The scene's active objects.</summary>
+		public static IEnumerable<GameObject> Objects()
 		{
-			return objects.Where(g => !g.destroyed && (includeInactive || g.activeInHierarchy)).ToList();
+			return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
 		}
 
 		public static void Run(float seconds)
@@ -124,7 +124,7 @@ namespace UnityEngine
 		{
 			frame++;
 			now += Step;
-			foreach (MonoBehaviour b in Behaviours(false).OfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled).ToList())
+			foreach (MonoBehaviour b in Behaviours().OfType<MonoBehaviour>().Where(b => b.awoken && !b.started && b.enabled).ToList())
 			{
 				if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) continue;
 				b.started = true;
@@ -132,12 +132,12 @@ namespace UnityEngine
 			}
 			Physics2D.Simulate();
 			MouseMessages();
-			foreach (MonoBehaviour b in Behaviours(false).OfType<MonoBehaviour>().Where(b => b.started).ToList())
+			foreach (MonoBehaviour b in Behaviours().OfType<MonoBehaviour>().Where(b => b.started).ToList())
 				if (Alive(b)) Message(b, "Update");
 			Tick?.Invoke();
 			RunCoroutines();
 			RunInvokes();
-			foreach (MonoBehaviour b in Behaviours(false).OfType<MonoBehaviour>().Where(b => b.started).ToList())
+			foreach (MonoBehaviour b in Behaviours().OfType<MonoBehaviour>().Where(b => b.started).ToList())
 				if (Alive(b)) Message(b, "OnGUI");
 			AudioSource.Flush();
 			foreach (Object o in doomed.ToList()) Kill(o);
@@ -194,9 +194,9 @@ namespace UnityEngine
 				foreach (GameObject d in Subtree(child.gameObject)) yield return d;
 		}
 
-		internal static IEnumerable<Component> Behaviours(bool includeInactive)
+		internal static IEnumerable<Component> Behaviours()
 		{
-			return Objects(includeInactive).SelectMany(g => g.components.Where(c => !c.destroyed && !(c is Transform)).ToList());
+			return Objects().SelectMany(g => g.components.Where(c => !c.destroyed && !(c is Transform)).ToList());
 		}
 
 		static bool Alive(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.inScene; }

@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		internal static void Flush()
 		{
-			foreach (AudioSource s in Engine.Objects(false).SelectMany(g => g.components.OfType<AudioSource>()).ToList())
+			foreach (AudioSource s in Engine.Objects().SelectMany(g => g.components.OfType<AudioSource>()).ToList())
 			{
 				if (s.destroyed) continue;
 				if (!s.mute) foreach (AudioClip c in s.shots) Engine.Print("sound " + c.name);

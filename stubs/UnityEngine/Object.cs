@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return Engine.Behaviours(false).FirstOrDefault(c => type.IsInstanceOfType(c));
+			return Engine.Behaviours().FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
@@ -109,12 +109,7 @@ namespace UnityEngine
 		/// <summary>Adds a component; used by the host to build scenes and prefabs.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type type)
-		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			T c = new T();
 			Attach(c);
 			Cloner.FillEmptyCollections(c);
 			Engine.Added(c);
@@ -168,17 +163,17 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return Engine.Objects(false).FirstOrDefault(g => g.name == name);
+			return Engine.Objects().FirstOrDefault(g => g.name == name);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Engine.Objects(false).Where(g => g.tag == tag).ToArray();
+			return Engine.Objects().Where(g => g.tag == tag).ToArray();
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			return Engine.Objects(false).FirstOrDefault(g => g.tag == tag);
+			return Engine.Objects().FirstOrDefault(g => g.tag == tag);
 		}
 	}
 

@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		static IEnumerable<Collider2D> Colliders()
 		{
-			return Engine.Objects(false).SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToList();
+			return Engine.Objects().SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToList();
 		}
 
 		static int Order(Collider2D c)
@@ -78,7 +78,7 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			float dt = Time.deltaTime;
-			foreach (Rigidbody2D body in Engine.Objects(false).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+			foreach (Rigidbody2D body in Engine.Objects().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
 			{
 				if (body.destroyed) continue;
 				body.velocity = body.velocity + gravity * (body.gravityScale * dt);
