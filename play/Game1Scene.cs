@@ -48,8 +48,7 @@ static class Game1Scene
 		game.Resuftparent = Kit.Obj("Resuftparent", 0, 0);
 		game.Answerparent = Kit.Obj("Answerparent", 0, 0);
 		game.btnwhite = Kit.Sprite("btn_white", 0, 2.8f, 1);
-		game.smile = Kit.Sprite("smile", 0, 5, 5, null, "smile0");
-		game.smile.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		game.smile = Kit.Smile(0, 5);
 		game.sourcesmile = Kit.Numbered("smile", 5);
 		game.smile_light = Kit.SmileLight();
 		game.backtomenuicon = Kit.Button("backtomenuicon", -8.5f, 5, game, "Backtomenu");

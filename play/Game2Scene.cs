@@ -22,8 +22,7 @@ static class Game2Scene
 		audio.audioClips = Kit.Clips("game2_background");
 
 		game.Cloud = Kit.Sprite("Cloud", 5, 4.5f, -8, null, "cloud").transform;
-		game.smile = Kit.Sprite("smile", 0, 5, 5, null, "smile0");
-		game.smile.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		game.smile = Kit.Smile(0, 5);
 		game.sourcesmile = Kit.Numbered("smile", 5);
 		game.smile_light = Kit.SmileLight();
 		game.gifticon = Kit.Button("gifticon", 8.5f, 5, game, "load_collection");

@@ -45,8 +45,7 @@ static class Game3Scene
 		}
 
 		// The smile that grows with the score, and what the fourth win brings.
-		click.smile = Kit.Sprite("smile", -6.5f, 5, 6);
-		click.smile.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		click.smile = Kit.Smile(-6.5f, 5);
 		click.sourcesmile = Kit.Numbered("smile", 5);
 		click.smile_light = Kit.SmileLight();
 		click.gift = Kit.GiftBox();

@@ -23,8 +23,7 @@ static class Game4Scene
 		game.character_parent = Kit.Obj("character_parent", 0, 0).transform;
 		game.paddingleft = Kit.Obj("paddingleft", -6, 0).transform;
 		game.paddingright = Kit.Obj("paddingright", 4, 0).transform;
-		game.smile = Kit.Sprite("smile", 0, 5, 5);
-		game.smile.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		game.smile = Kit.Smile(0, 5);
 		game.sourcesmile = Kit.Numbered("smile", 5);
 		game.smile_light = Kit.SmileLight();
 		game.mutistar = Kit.Stars("mutistar", 5);

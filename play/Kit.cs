@@ -120,6 +120,14 @@ static class Kit
 		return Prefab(g);
 	}
 
+	/// <summary>The score's smile, at half size; the games swap its sprite among smile0..smile4.</summary>
+	public static GameObject Smile(float x, float y)
+	{
+		GameObject g = Sprite("smile", x, y, 5, null, "smile0");
+		g.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+		return g;
+	}
+
 	/// <summary>The glow behind the smile on the fourth win (smile_light).</summary>
 	public static GameObject SmileLight()
 	{
