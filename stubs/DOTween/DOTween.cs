@@ -1,5 +1,6 @@
-// Stand-in for the DOTween tween library (DG.Tweening), written for this game's calls: sequences,
-// the Transform shortcuts it uses, loops (Restart, Yoyo), relative tweens, callbacks, Kill and Restart.
+// Stand-in for the DOTween tween library (DG.Tweening), written for this game's calls: sequences
+// (locked once started), the Transform shortcuts it uses, loops (Restart, Yoyo), relative tweens,
+// callbacks, Kill and Restart.
 // A hidden updater advances every live tween once a frame (Engine.Tick), with linear easing.
 using System;
 using System.Collections.Generic;
@@ -79,7 +80,7 @@ namespace DG.Tweening
 		internal bool relative;
 		internal bool killed, started, playing, reached;
 		internal TweenCallback onStart, onPlay, onComplete;
-		internal float elapsed;
+		internal float elapsed, delay;
 		int pass;
 
 		internal Tween()
@@ -125,6 +126,7 @@ namespace DG.Tweening
 		internal void Update(float dt)
 		{
 			if (!Alive) { killed = true; return; }
+			if (delay > 0) { delay -= dt; return; }
 			if (!started)
 			{
 				started = true;
@@ -258,9 +260,16 @@ namespace DG.Tweening
 
 		internal override bool Empty { get { return steps.Count == 0; } }
 
+		// A sequence locks when it starts: what is appended then is refused and plays on its own.
 		internal void Add(Tween t)
 		{
-			if (killed || t == null || t == this || t.killed || t.owner != null) return;
+			if (t == null || t == this) return;
+			if (started)
+			{
+				Engine.Error("DOTween: Append refused, the sequence has started and is locked");
+				return;
+			}
+			if (killed || t.killed || t.owner != null) return;
 			t.owner = this;
 			steps.Add(t);
 		}
@@ -294,12 +303,37 @@ namespace DG.Tweening
 		}
 	}
 
+	/// <summary>A step of no length that calls back when it is first reached.</summary>
+	sealed class Callback : Tween
+	{
+		readonly TweenCallback callback;
+
+		internal Callback(TweenCallback callback) { this.callback = callback; }
+
+		internal override float Duration { get { return 0; } }
+		internal override bool Capture() { DOTween.Fire(callback); return true; }
+		internal override bool Render(float time) { return true; }
+	}
+
 	public static class TweenSettingsExtensions
 	{
 		public static Sequence Append(this Sequence s, Tween t)
 		{
 			if (s != null) s.Add(t);
 			return s;
+		}
+
+		public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
+		{
+			if (s != null) s.Add(new Callback(callback));
+			return s;
+		}
+
+		/// <summary>Waits that many seconds before the tween starts (OnStart fires after it).</summary>
+		public static T SetDelay<T>(this T t, float delay) where T : Tween
+		{
+			if (t != null && !t.killed) t.delay = delay;
+			return t;
 		}
 
 		public static T SetLoops<T>(this T t, int loops) where T : Tween
