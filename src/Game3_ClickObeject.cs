@@ -107,12 +107,13 @@ public class Game3_ClickObeject : MonoBehaviour
             bool chkred=false;
             if (hit.collider != null)
             {
-                // The looping hint is killed, so appending a scale step to it first has no effect
-                // before the kill.
+                // The looping hint is killed and the hinted pencil scales back to 0.8 on its own;
+                // suggestrd is cleared so that later taps leave it alone.
                 if (suggestrd!= null)
                 {
-                    mySequencex.Append(suggestrd.transform.DOScale(0.8f, 0.5f));
+                    suggestrd.transform.DOScale(0.8f, 0.5f);
                     mySequencex.Kill();
+                    suggestrd = null;
                 }
                 issuggest = false;
                 startTime = Time.time;
@@ -252,12 +253,14 @@ public class Game3_ClickObeject : MonoBehaviour
             gamecontroller.listbuttonrefuft[i].SetActive(false);
         }
         gamecontroller.hidengameob();
+        Destroy(destroyparen);
         destroyparen = Instantiate(destroy, (Vector2)new Vector2(0, 0), Quaternion.identity);
         yield return new WaitForSeconds(0.0001f);
         // Confetti spawns every 0.1 s until destroygidt calls CancelInvoke. Each piece is parented
         // under destroyparen, so destroying destroyparen clears all the pieces together.
         InvokeRepeating("makepaper", 0f, 0.1f);
         // The gift starts at y 10 and drops to y -5 in 0.5 s.
+        Destroy(tf_gift);
         tf_gift = Instantiate(gift, (Vector2)new Vector2(0,10), Quaternion.identity);
         Sequence mySequence1 = DOTween.Sequence();
         mySequence1.Append(tf_gift.transform.DOMoveY(-5, 0.5f));
@@ -281,16 +284,13 @@ public class Game3_ClickObeject : MonoBehaviour
       
         Sequence mySequence5 = DOTween.Sequence();
         mySequence5.Append(gift_recive.transform.DOMove(gifticon.transform.position,0.5f));
-        // These scale steps are added when the sequence starts playing, so they run after the
+        // These scale steps are added before the sequence starts playing, so they run after the
         // move.
-        mySequence5.OnPlay(() => {
-            if (obj != null)
-            {
-                mySequence5.Append(obj.transform.DOScale(0.1f, 0.5f));
-            }
-            mySequence5.Append(gift_recive.transform.DOScale(0.001f, 0.5f));
-
-        });
+        if (obj != null)
+        {
+            mySequence5.Append(obj.transform.DOScale(0.1f, 0.5f));
+        }
+        mySequence5.Append(gift_recive.transform.DOScale(0.001f, 0.5f));
         mySequence5.OnComplete(() =>
         {
             if (obj != null)

@@ -169,10 +169,8 @@ public class Game4_GameController : MonoBehaviour {
 	
 		GameObject tf = Instantiate (paper, new Vector2 (_randomX, tf_makepaper.position.y),Quaternion.identity) as GameObject;
 		int _randomindex = UnityEngine.Random.Range (0, 17);
-		// Assigns the sprite on the paper prefab, not on the new instance tf, so each piece shows
-		// the sprite picked on the previous call. Range's int upper bound is exclusive, so index 0
-		// to 16 needs at least 17 sprites.
-		paper.GetComponent<SpriteRenderer>().sprite = sourceSpiteanim [_randomindex];
+		// Range's int upper bound is exclusive, so index 0 to 16 needs at least 17 sprites.
+		tf.GetComponent<SpriteRenderer>().sprite = sourceSpiteanim [_randomindex];
 		tf.transform.SetParent (destroyparen.transform);
 	}
 	void tweenCharacter(){
@@ -201,10 +199,8 @@ public class Game4_GameController : MonoBehaviour {
 
 	IEnumerator nextlevel(){
 		issuggest = true;
-		// Score is saved so the smile meter survives a scene reload; index 4 in sourcesmile
-		// requires at least five sprites.
+		// Index 4 in sourcesmile requires at least five sprites.
 		score = score + 1;
-		PlayerPrefs.SetInt ("score", score);
 
 		if (score == 1) {
 			smilerender.sprite = sourcesmile [1];
@@ -234,6 +230,9 @@ public class Game4_GameController : MonoBehaviour {
 			StartCoroutine (recivegift ());
 
 		} else {
+			// Score is saved so the smile meter survives a scene reload; it is saved here, not before
+			// the gift, so a 4 never outlives a gift that was not collected.
+			PlayerPrefs.SetInt ("score", score);
 			listpaper = new List<GameObject> ();
 			float fladetime = gameObject.GetComponent<Fading> ().BeginFade (1);
 
@@ -267,15 +266,12 @@ public class Game4_GameController : MonoBehaviour {
 		gift_recive = GameObject.Find("gift_ricive");
 		Sequence mySequence5 = DOTween.Sequence ();
 		mySequence5.Append (gift_recive.transform.DOMove(gifticon.transform.position,0.5f));
-		// Steps appended in OnPlay run after the move to the icon, shrinking the name and the gift
-		// in turn.
-		mySequence5.OnPlay (() => {
+		// Steps appended before the sequence starts run after the move to the icon, shrinking the
+		// name and the gift in turn.
+		if(tf != null)
+			mySequence5.Append (tf.transform.DOScale(0.1f,0.5f));
 
-			if(tf != null)
-				mySequence5.Append (tf.transform.DOScale(0.1f,0.5f));
-
-			mySequence5.Append (gift_recive.transform.DOScale(0.001f,0.5f));
-		});
+		mySequence5.Append (gift_recive.transform.DOScale(0.001f,0.5f));
 		mySequence5.OnComplete (() => {
 
 			if(tf != null)

@@ -661,7 +661,7 @@ public class GameController : MonoBehaviour {
 
 	// Menu choise
 	void  menuchoise (){
-		menuchoiseSequence.Kill ();
+		menuchoiseSequence.Kill (true);
 		buttonmeu.GetComponent<tk2dButton> ().enabled = false;
 		switch (click) {
 		case 0:

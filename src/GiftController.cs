@@ -157,11 +157,11 @@ public class GiftController : MonoBehaviour
 
                     if (hit.collider != null && oldposition == newposition)
                     {
-                        isclick = false;
                         objectHit = hit.collider.gameObject;
 
                         if (objectHit.tag == "gift" && !ishow)
                         {
+                            isclick = false;
                             // Scrolling is off while an item is enlarged, so the list cannot move
                             // under it.
                             scorebar.gameObject.GetComponent<tk2dUIScrollableArea>().enabled = false;

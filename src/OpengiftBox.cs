@@ -72,13 +72,10 @@ public class OpengiftBox : MonoBehaviour {
 		GameObject name = GameObject.Find ("name");
 		Sequence mySequence5 = DOTween.Sequence ();
 		if (gift_recive != null) {
-			// The gift flies to the icon first; the two scale-downs are appended only once the
-			// sequence starts playing.
+			// The gift flies to the icon first, then the two scale-downs run.
 			mySequence5.Append (gift_recive.transform.DOMove (gifticon.transform.position, 0.5f));
-			mySequence5.OnPlay (() => {
-				mySequence5.Append (name.transform.DOScale(0.1f, 0.5f));
-                mySequence5.Append(gift_recive.transform.DOScale(0.001f, 0.5f));
-			});
+			mySequence5.Append (name.transform.DOScale(0.1f, 0.5f));
+            mySequence5.Append(gift_recive.transform.DOScale(0.001f, 0.5f));
 			mySequence5.OnComplete (() => {
 				if(name != null)
 				{

@@ -186,6 +186,7 @@ public class Tampet_GameController : MonoBehaviour
 	/// s hides the round and drops the gift from y = 10 to y = -5.
 	/// </summary>
 	IEnumerator recivegift(){
+		Destroy(destroyparen);
 		destroyparen = Instantiate (destroy, new Vector2 (0, 0), Quaternion.identity)as GameObject;
 		yield return new WaitForSeconds(3.5f);
 		CancelInvoke ("playanim");
@@ -194,6 +195,7 @@ public class Tampet_GameController : MonoBehaviour
 			listbuttonrefuft [i].SetActive (false);
 		}
 		game.SetActive (false);
+		Destroy(tf_gift);
 		tf_gift =Instantiate(gift,new Vector2(0,10),Quaternion.identity)as GameObject;
 		Sequence mySequence1 = DOTween.Sequence();
 		mySequence1.Append(tf_gift.transform.DOMoveY(-5f, 0.5f));
@@ -206,13 +208,11 @@ public class Tampet_GameController : MonoBehaviour
 		gift_recive = GameObject.Find ("gift_ricive");
 		Sequence mySequence = DOTween.Sequence ();
 		mySequence.Append (gift_recive.transform.DOMove (gifticon.transform.position, 0.5f));
-		// The shrink steps are appended in OnPlay, so they run after the move.
-		mySequence.OnPlay (()=>{
-			if(name!=null){
-				mySequence.Append(name.transform.DOScale(0.1f,0.5f));
-			}
-			mySequence.Append (gift_recive.transform.DOScale (0.001f, 0.5f));
-		});
+		// The shrink steps are appended before the sequence starts, so they run after the move.
+		if(name!=null){
+			mySequence.Append(name.transform.DOScale(0.1f,0.5f));
+		}
+		mySequence.Append (gift_recive.transform.DOScale (0.001f, 0.5f));
 		mySequence.OnComplete (()=>{
 			if(name!=null){
 				Destroy(name);		

@@ -27,20 +27,26 @@ public class Tutorial : MonoBehaviour {
 		// Each letter follows only after the cursor has reached its slot, one second per step.
 		mySequence.Append (P.DOMove (resuft1.position, 1f));
 		Animator anim =  tiger.GetComponent<Animator>();
-		// These triggers fire at once when the sequence is built, not when each letter lands.
-		anim.SetTrigger ("smile");
-		anim.SetTrigger ("start");
+		// The tiger reacts when each letter lands in its slot.
+		mySequence.AppendCallback (() => {
+			anim.SetTrigger ("smile");
+			anim.SetTrigger ("start");
+		});
 		mySequence.Append (cusor.DOMove (I.position, 1f));
 		mySequence.Append (cusor.DOMove (resuft2.position, 1f));
 		mySequence.Append (I.DOMove (resuft2.position, 1f));
-		anim.SetTrigger("smile");
-		anim.SetTrigger("start");
+		mySequence.AppendCallback (() => {
+			anim.SetTrigger("smile");
+			anim.SetTrigger("start");
+		});
 		mySequence.Append (cusor.DOMove (G.position, 1f));
 		mySequence.Append (cusor.DOMove (resuft3.position, 1f));
 		mySequence.Append (G.DOMove (resuft3.position, 1f));
 		mySequence.OnComplete (complete);
-		anim.SetTrigger("smile");
-		anim.SetTrigger("start");
+		mySequence.AppendCallback (() => {
+			anim.SetTrigger("smile");
+			anim.SetTrigger("start");
+		});
 	}
 	void complete(){
 		cusor.gameObject.SetActive (false);

@@ -5,8 +5,8 @@ using DG.Tweening;
 using UnityEngine.UIElements;
 
 /// <summary>
-/// Reward screen: the box bounces, the first tap opens it and saves a random collectible, and later
-/// taps hand control back to the game stored in "IsGame".
+/// Reward screen: the box bounces, the first tap opens it and saves a random collectible, and the
+/// first tap after the reveal hands control back to the game stored in "IsGame".
 /// </summary>
 public class gift : MonoBehaviour
 {
@@ -60,9 +60,10 @@ public class gift : MonoBehaviour
             }
             
                 // isrecivegift turns true only once the reveal has finished, so taps during the
-                // animation do nothing more.
+                // animation do nothing more; it is cleared on the hand-off, so that happens once.
                 if (isrecivegift)
                 {
+                    isrecivegift = false;
                     // Values 0 to 3 pick one of the four controllers found in Start, and that
                     // controller must be in the scene; any other value does nothing.
                     switch (PlayerPrefs.GetInt("IsGame"))
@@ -98,8 +99,8 @@ public class gift : MonoBehaviour
         StartCoroutine(test());
     }
     /// <summary>
-    /// Opening takes 0.1 + 0.3 + 0.5 = 0.9 s, so after the 1 s wait the lid is already gone when
-    /// the reveal starts.
+    /// Opening takes 0.1 + 0.3 + 0.5 + 0.2 = 1.1 s, so the reveal starts after the 1 s wait while
+    /// the lid makes its last turn.
     /// </summary>
     IEnumerator test()
     {
@@ -147,6 +148,7 @@ public class gift : MonoBehaviour
             Sequence mySequence1 = DOTween.Sequence();
             
                 mySequence1.Append(lidgift.DOLocalMove(new Vector2(-4,5), 0.5f));
+                mySequence1.Append(lidgift.DORotate(new Vector3(0, 0, 70), 0.2f));
                 // Runs when the lid tween starts: sparkle and light spawn 1.5 and 2 units above
                 // the box, parented so they move with it, and the lid fades from alpha 1 to 0.8.
                 mySequence1.OnPlay(() =>
@@ -157,7 +159,6 @@ public class gift : MonoBehaviour
                     GameObject gameObject = Instantiate(animlight, (Vector2)new Vector2(transform.position.x, transform.position.y + 2), Quaternion.identity);
                     gameObject.transform.SetParent(transform);
                     tranfacy = tranfacy - 0.2f;
-                mySequence1.Append(lidgift.DORotate(new Vector3(0, 0, 70), 0.2f));
                 lidgift.gameObject.GetComponent<SpriteRenderer>().color= new Color(1, 1, 1, tranfacy);
 
                
@@ -213,8 +214,9 @@ public class gift : MonoBehaviour
             loopsequence.Append(gift_recive.transform.DOScale(1.6f, 0.5f));            
             loopsequence.Append(gift_recive.transform.DOScale(1.5f, 0.5f));
            
-            // Pulses between 1.5 and 1.6 every second, forever.
+            // Pulses between 1.5 and 1.6 every second, forever, once ss has popped it to 2 and back.
             loopsequence.SetLoops(-1);
+            loopsequence.SetDelay(0.35f);
             
        
         });

@@ -120,8 +120,12 @@ public class Game2Tests : Session
 		Assert.Null(Find("bear(Clone)"));
 		Do("click 0 0", "wait 2.5");
 		Assert.Single(Heard, l => l.StartsWith("pref gift"));
-		Do("click 0 0", "wait 1.6");
+		// The gift flies to the icon, then the name and the gift shrink in turn.
+		Do("click 0 0", "wait 0.6");
+		Assert.NotNull(Find("name"));
+		Do("wait 1");
 		Assert.Contains("pref score = 0", Heard);
+		Assert.DoesNotContain(Heard, l => l.StartsWith("error"));
 		Do("wait 1");
 		Assert.Contains("pref Game2_Index = 1", Heard);
 		Assert.Null(Find("gift(Clone)"));

@@ -95,9 +95,8 @@ public class Game3Tests : Session
 		Do("wait 0.4");
 		GameObject hinted = Tagged("pencil").Single(g => g.transform.localScale.x != 1);
 		Tap(Tagged("pencil").First(g => g != hinted));
-		float scale = hinted.transform.localScale.x;
-		Do("wait 0.5");
-		Assert.Equal(scale, hinted.transform.localScale.x);
+		Do("wait 0.6");
+		Assert.Equal(0.8f, hinted.transform.localScale.x, 3);
 	}
 
 	[Fact]

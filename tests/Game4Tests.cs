@@ -42,13 +42,13 @@ public class Game4Tests : Session
 		Forget();
 		Do("drag 0.5 2 4 2", "wait 1");
 		Assert.Contains("sound clap", Heard);
-		Assert.Contains("pref score = 1", Heard);
 		Assert.NotEmpty(All("mutistar(Clone)"));
 		Assert.NotEmpty(All("paper(Clone)"));
 		Do("wait 4");
 		Assert.Equal(new[] { "sound clap", "sound Z", "sound ZUCCHINI", "sound Z", "sound ZUCCHINI" }, Sounds);
 		Assert.DoesNotContain("pref Game4_Index = 0", Heard);
 		Do("wait 1.5");
+		Assert.Contains("pref score = 1", Heard);
 		Assert.Contains("pref Game4_Index = 0", Heard);
 		Assert.NotNull(Find("A(Clone)"));
 		Assert.Null(Find("Z(Clone)"));
@@ -87,16 +87,19 @@ public class Game4Tests : Session
 		Start("Game4", ("score", 3), ("Game4_Index", 1));
 		Do("wait 1", "drag 4 -3.5 0.5 2", "drag 0.5 -3.5 4 2", "wait 6");
 		Assert.Contains("pref IsGame = 3", Heard);
+		Assert.DoesNotContain("pref score = 4", Heard);
 		Assert.Equal(-5, Find("gift(Clone)").transform.position.y, 2);
 		Assert.Null(Find("banana"));
 		Do("click 0 0", "wait 1.5");
 		Assert.NotNull(Find("name"));
 		Assert.DoesNotContain("pref score = 0", Heard);
-		Do("click 0 0", "wait 0.6");
+		// A second tap while the gift flies off hands on no second time.
+		Do("click 0 0", "wait 0.3", "click 0 0", "wait 0.3");
 		Assert.Contains("pref score = 0", Heard);
 		Assert.Equal(new Vector2(8.5f, 5), (Vector2)Find("gift_ricive").transform.position);
-		Do("wait 0.5");
+		Do("wait 1");
 		Assert.Contains("pref Game4_Index = 2", Heard);
+		Assert.DoesNotContain("pref Game4_Index = 3", Heard);
 		Assert.NotNull(Find("carrot"));
 	}
 
