@@ -83,7 +83,7 @@ public class Chacracter : MonoBehaviour {
     {
         if (coll.gameObject.tag == "characterresuft" && this.gameObject.name == coll.gameObject.name)
         {
-            position = (Vector2)coll.gameObject.transform.position;
+            position = coll.gameObject.transform.position;
             istrue = true;
         }
     }

@@ -39,7 +39,7 @@ public class Drag_soap : MonoBehaviour {
 		if (coll.gameObject.tag == "dirty") {
 			Destroy (coll.gameObject);
 			positionx = coll.transform.position;
-			GameObject bubbles = Instantiate (bot, positionx, Quaternion.identity) as GameObject;
+			GameObject bubbles = Instantiate (bot, positionx, Quaternion.identity);
 			Sequence bot_scale_land1 = DOTween.Sequence ();
 			bot_scale_land1.Append (bubbles.transform.DOScale (new Vector3 (2, 2, 2), 0.7f));
 			bubbles.tag = "soapbublesdestroy";
@@ -49,7 +49,7 @@ public class Drag_soap : MonoBehaviour {
 		// Soap on the dry animal leaves a new bubble only where no bubble already covers its
 		// position.
 		if (coll.gameObject.tag == "animal" && gamecontroller.iswest ==false && checkIfPosEmpty(transform.position)) {
-			GameObject bubbles = Instantiate (bot, transform.position, Quaternion.identity) as GameObject;
+			GameObject bubbles = Instantiate (bot, transform.position, Quaternion.identity);
 			Sequence bot_scale_land1 = DOTween.Sequence ();
 			bot_scale_land1.Append (bubbles.transform.DOScale (new Vector3 (2, 2, 2), 0.7f));
 		}

@@ -48,7 +48,7 @@ public class Drag_wiper : MonoBehaviour {
 			// game object.
 			gamecontroller.totaldirty ++;
 			Destroy (coll.gameObject);
-			GameObject tf_star = Instantiate (star, coll.transform.position, Quaternion.identity) as GameObject;
+			GameObject tf_star = Instantiate (star, coll.transform.position, Quaternion.identity);
 			tf_star.transform.SetParent (gamecontroller.game.transform);
 		}
 	}

@@ -135,7 +135,7 @@ public class Game3_ClickObeject : MonoBehaviour
                     // The slot is taken from totalcount before the increment, so taps 1..10 fill
                     // Listposition[0..9]. This index must stay below 10, the number of slots added
                     // by addposition.
-                    mySequence.Append(obj.transform.DOLocalMove((Vector3)Listposition[gamecontroller.totalcount], 0.225f, false));
+                    mySequence.Append(obj.transform.DOLocalMove(Listposition[gamecontroller.totalcount], 0.225f, false));
                     mySequence.Append(obj.transform.DOScale(0.5f, 0.5f));
                     gamecontroller.totalcount += 1;
                     // The count is raised before the sound plays and the digit is looked up, so
@@ -145,7 +145,7 @@ public class Game3_ClickObeject : MonoBehaviour
                     getNumber(gamecontroller.totalcount.ToString());
                     // Only one number popup exists at a time, because the previous one is
                     // destroyed at the start of each tap.
-                    test = Instantiate(shownumber, (Vector2)new Vector2(0, 0), Quaternion.identity);
+                    test = Instantiate(shownumber, new Vector2(0, 0), Quaternion.identity);
                     listgameobeject.Add(obj);
                     total = total - 1;
 
@@ -254,14 +254,14 @@ public class Game3_ClickObeject : MonoBehaviour
         }
         gamecontroller.hidengameob();
         Destroy(destroyparen);
-        destroyparen = Instantiate(destroy, (Vector2)new Vector2(0, 0), Quaternion.identity);
+        destroyparen = Instantiate(destroy, new Vector2(0, 0), Quaternion.identity);
         yield return new WaitForSeconds(0.0001f);
         // Confetti spawns every 0.1 s until destroygidt calls CancelInvoke. Each piece is parented
         // under destroyparen, so destroying destroyparen clears all the pieces together.
         InvokeRepeating("makepaper", 0f, 0.1f);
         // The gift starts at y 10 and drops to y -5 in 0.5 s.
         Destroy(tf_gift);
-        tf_gift = Instantiate(gift, (Vector2)new Vector2(0,10), Quaternion.identity);
+        tf_gift = Instantiate(gift, new Vector2(0,10), Quaternion.identity);
         Sequence mySequence1 = DOTween.Sequence();
         mySequence1.Append(tf_gift.transform.DOMoveY(-5, 0.5f));
         mySequence1.OnComplete(() =>{
@@ -382,7 +382,7 @@ public class Game3_ClickObeject : MonoBehaviour
         // 15 sprites.
         int b = Random.Range(0,15);
         paper.GetComponent<SpriteRenderer>().sprite = sourcepaper[b];
-        GameObject p = Instantiate(paper, (Vector2)new Vector2(a, tf_makepaper.position.y), Quaternion.identity);
+        GameObject p = Instantiate(paper, new Vector2(a, tf_makepaper.position.y), Quaternion.identity);
         p.transform.SetParent(destroyparen.transform);
     }
 }

@@ -325,7 +325,7 @@ public class Game3_Controller : MonoBehaviour
             // the letter assigned just before it.
             SpriteRenderer gamesprite = button.GetComponent<SpriteRenderer>();
             getSprite(gamesprite, test[index].name[i].ToString().ToUpper(), sourceResuft);
-            listbuttonrefuft[i] = Instantiate(button, new Vector2(position.x, position.y), transform.rotation) as GameObject;
+            listbuttonrefuft[i] = Instantiate(button, new Vector2(position.x, position.y), transform.rotation);
             position = new Vector2(position.x + 2.2f, position.y);
 
         }

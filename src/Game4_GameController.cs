@@ -99,7 +99,7 @@ public class Game4_GameController : MonoBehaviour {
 			if (isinstane) {
 				StartCoroutine(soundend());
 				isinstane = false;
-				mutil = (GameObject)Instantiate (mutistar, new Vector3 (-1.0f, -1.0f, 10.0f),Quaternion.identity);
+				mutil = Instantiate (mutistar, new Vector3 (-1.0f, -1.0f, 10.0f),Quaternion.identity);
 				audiocontroller.playSound ("clap");
 				// Confetti keeps spawning every 0.1 s until a later CancelInvoke, which also stops
 				// any other Invoke on this component.
@@ -119,7 +119,7 @@ public class Game4_GameController : MonoBehaviour {
 		// isclick stays false from the tap until 0.5 s after the food bounce ends, so repeat taps
 		// cannot stack bounces or name sounds.
 		if (Input.GetMouseButtonUp (0) && isclick) {
-			Vector2 position = (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			Vector2 position = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			RaycastHit2D hit = Physics2D.Raycast (position, Vector2.zero);
 
 			if (hit.collider != null) {
@@ -167,7 +167,7 @@ public class Game4_GameController : MonoBehaviour {
 		float camW = tf_makepaper.position.x;
 		float _randomX = UnityEngine.Random.Range(camW - 10.0f,camW + 10.0f);
 	
-		GameObject tf = Instantiate (paper, new Vector2 (_randomX, tf_makepaper.position.y),Quaternion.identity) as GameObject;
+		GameObject tf = Instantiate (paper, new Vector2 (_randomX, tf_makepaper.position.y),Quaternion.identity);
 		int _randomindex = UnityEngine.Random.Range (0, 17);
 		// Range's int upper bound is exclusive, so index 0 to 16 needs at least 17 sprites.
 		tf.GetComponent<SpriteRenderer>().sprite = sourceSpiteanim [_randomindex];
@@ -210,11 +210,11 @@ public class Game4_GameController : MonoBehaviour {
 			smilerender.sprite = sourcesmile [3];
 		}else if (score == 4) {
 			smilerender.sprite = sourcesmile [4];
-			smileligt_destroy = (GameObject)Instantiate (smile_light, smile.transform.position,Quaternion.identity);
+			smileligt_destroy = Instantiate (smile_light, smile.transform.position,Quaternion.identity);
 		}
 
 		yield return new WaitForSeconds (0.2f);
-		light = (GameObject)Instantiate (ef_light, go_food.transform.position, Quaternion.identity);
+		light = Instantiate (ef_light, go_food.transform.position, Quaternion.identity);
 		light.transform.SetParent (game.transform);
 		tweenCharacter ();
 		food_correctAll ();
@@ -309,7 +309,7 @@ public class Game4_GameController : MonoBehaviour {
 		PlayerPrefs.SetInt ("IsGame", 3);
 		yield return new WaitForSeconds (0.0001f);
 		InvokeRepeating("makepaper",0.0f,0.1f);
-		tf_gift  =	(GameObject)Instantiate (gift,new Vector2(0.0f,10.0f),Quaternion.identity);
+		tf_gift  =	Instantiate (gift,new Vector2(0.0f,10.0f),Quaternion.identity);
 		Sequence mySequence1 = DOTween.Sequence ();
 		mySequence1.Append (tf_gift.transform.DOMoveY (-5.0f,0.5f));
 		mySequence1.OnComplete (() => {
@@ -330,7 +330,7 @@ public class Game4_GameController : MonoBehaviour {
 
 		issuggest = false;
 		startTime = Time.time;
-		destroyparen = (GameObject)Instantiate (destroy, new Vector2(0,0),Quaternion.identity);
+		destroyparen = Instantiate (destroy, new Vector2(0,0),Quaternion.identity);
 		smilerender = smile.GetComponent<SpriteRenderer> ();
 		Resources.UnloadUnusedAssets ();
 		// Index is read back from PlayerPrefs, so the letter resumes where it stopped; a missing
@@ -358,7 +358,7 @@ public class Game4_GameController : MonoBehaviour {
 		mySequence.SetLoops (-1);
 	}
 	void playsound(){
-		audiocontroller.playSound (listchacracter [index].ToString().ToUpper());
+		audiocontroller.playSound (listchacracter [index].ToUpper());
 	}
 	void playsound_name(){
 		audiocontroller.playSound (go_food.name.ToUpper());
@@ -471,7 +471,7 @@ public class Game4_GameController : MonoBehaviour {
 		for (int i = 0; i < obj.Length; i++) {
 			if (obj [i].name == ros.name) {
 				Sprite ss = Resources.Load <Sprite> ("Character_Sprite/" + ros.name);
-				control = (GameObject)Instantiate (controler, ros.transform.position, Quaternion.identity);
+				control = Instantiate (controler, ros.transform.position, Quaternion.identity);
 				control.transform.GetChild (0).transform.localScale = new Vector3 (0.7f, 0.7f, 1.0f);
 				control.transform.GetChild (0).GetComponent <SpriteRenderer>().sprite = ss;
 

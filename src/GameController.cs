@@ -126,7 +126,7 @@ public class GameController : MonoBehaviour {
 		}
 		if (isLoadingdone){
 			if (Input.GetMouseButtonUp (0)) {
-				Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
+				Vector2 touchPos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				var hit = Physics2D.Raycast (touchPos, Vector2.zero);
 				if (hit.collider == null) {
 					if (click == 1) {
@@ -233,7 +233,7 @@ public class GameController : MonoBehaviour {
 		DisibleUi ();
 		startTime = Time.time;
 		int cache = PlayerPrefs.GetInt ("Cache");
-		destroy_paper = Instantiate (destroyparent, new Vector2 (0, 8), Quaternion.identity) as GameObject;
+		destroy_paper = Instantiate (destroyparent, new Vector2 (0, 8), Quaternion.identity);
 		Resources.UnloadUnusedAssets ();
 		switch (cache) {
 		case 0:
@@ -253,7 +253,7 @@ public class GameController : MonoBehaviour {
 				resuft.RemoveAt (i);
 			}
 			addResuft2 ();
-			animalname = resuft [index].ToString ().ToUpper ();
+			animalname = resuft [index].ToUpper ();
 			game = Instantiate (Resources.Load ("Item/" + animalname), new Vector2 (0, -1.2f), transform.rotation) as GameObject;
 			game.transform.localScale = new Vector3 (1.8f, 1.8f, 1f);
 			var SequenceScale1 = DOTween.Sequence ();
@@ -268,7 +268,7 @@ public class GameController : MonoBehaviour {
 				resuft.RemoveAt (i);
 			}
 			addResuft3 ();
-			animalname = resuft [index].ToString ().ToLower ();
+			animalname = resuft [index].ToLower ();
 			game = Instantiate (Resources.Load ("people/" + animalname), new Vector2 (0, -1.2f), transform.rotation) as GameObject;
 		
 			break;
@@ -279,7 +279,7 @@ public class GameController : MonoBehaviour {
 				resuft.RemoveAt (i);
 			}
 			addResuft4 ();
-			animalname = resuft [index].ToString ().ToLower ();
+			animalname = resuft [index].ToLower ();
 			game = Instantiate (Resources.Load ("Food/" + animalname), new Vector2 (0, -1.2f), transform.rotation) as GameObject;
 			var SequenceScale2 = DOTween.Sequence ();
 			SequenceScale2.Append (game.transform.DOScale (0.8f, 0.5f));
@@ -327,7 +327,7 @@ public class GameController : MonoBehaviour {
 			if (listpositionresuft [0].gameObject.name == listbutton [i].gameObject.name && checksuggest) {
 				checksuggest = false;
 				suggesttween = DOTween.Sequence ();
-				cusor = Instantiate (control, listbutton [i].transform.position, Quaternion.identity)as GameObject;
+				cusor = Instantiate (control, listbutton [i].transform.position, Quaternion.identity);
 				Transform wrong = cusor.transform.GetChild (0);
 				SpriteRenderer rendercontrol = wrong.gameObject.GetComponent<SpriteRenderer> ();
 
@@ -360,7 +360,7 @@ public class GameController : MonoBehaviour {
 			Sequence.Append (game.transform.DOLocalMoveY (-1.5f, 0.15f));
 			Sequence.Append (game.transform.DOLocalMoveY (-1f, 0.25f));
 		}
-		audiocontroller.playSound ("sound_" + resuft [index].ToString ().ToLower ());
+		audiocontroller.playSound ("sound_" + resuft [index].ToLower ());
 	}
 
 	// Win
@@ -379,7 +379,7 @@ public class GameController : MonoBehaviour {
 			smilerender.sprite = sourcesmile [3];
 		} else if (score == 4) {
 			smilerender.sprite = sourcesmile [4];
-			GameObject light = Instantiate (smile_light, smile.transform.position, Quaternion.identity)as GameObject;
+			GameObject light = Instantiate (smile_light, smile.transform.position, Quaternion.identity);
 			light.transform.SetParent (destroy_paper.transform);
 		}
 		StartCoroutine (soundend ());
@@ -413,7 +413,7 @@ public class GameController : MonoBehaviour {
 				Sequence.SetLoops (-1,LoopType.Restart);
 
 			}
-			audiocontroller.playSound ("sound_" + resuft [index].ToString ().ToLower ());
+			audiocontroller.playSound ("sound_" + resuft [index].ToLower ());
 			audiocontroller.playSound ("clap");
 		}
 	}
@@ -436,9 +436,9 @@ public class GameController : MonoBehaviour {
 			// The sprite is set on the prefab before it is cloned, so the clone carries this
 			// letter. The prefab keeps the last letter set.
 			SpriteRenderer spriterender = buttonanswer.GetComponentInChildren<SpriteRenderer> ();
-			getSprite (spriterender, list_mixword [i].ToString (), sourceAnswer);
-			listbutton[i] = Instantiate (buttonanswer, new Vector2 (position.x, position.y), transform.rotation)as GameObject;
-			listbutton [i].name = list_mixword [i].ToString ();
+			getSprite (spriterender, list_mixword [i], sourceAnswer);
+			listbutton[i] = Instantiate (buttonanswer, new Vector2 (position.x, position.y), transform.rotation);
+			listbutton [i].name = list_mixword [i];
 			listbutton [i].transform.SetParent (Answerparent.transform);
 
 			Sequence mySequence = DOTween.Sequence ();
@@ -523,7 +523,7 @@ public class GameController : MonoBehaviour {
 		for (int i = 0; i < quesition.Length; i++) {
 			SpriteRenderer sprite = button.GetComponentInChildren<SpriteRenderer> ();
 			getSprite (sprite, quesition [i].ToString (), sourceResuft);
-			listbuttonrefuft [i] = Instantiate (button, new Vector2 (position.x, position.y), transform.rotation)as GameObject;
+			listbuttonrefuft [i] = Instantiate (button, new Vector2 (position.x, position.y), transform.rotation);
 			listbuttonrefuft [i].name = quesition [i].ToString ();
 			listbuttonrefuft[i].transform.SetParent (Resuftparent.transform);
 			position = new Vector2 (position.x + 2.2f, position.y);
@@ -676,7 +676,7 @@ public class GameController : MonoBehaviour {
 
 	}
 	void  loadcollection (){
-		oldcollectionposition = (Vector2)collection.position;
+		oldcollectionposition = collection.position;
 		var Sequence = DOTween.Sequence ();
 		Sequence.Append (collection.DOLocalMoveX (10.5f, 0.25f, false));
 		if (collection.transform.position.x == -10) {
@@ -839,7 +839,7 @@ public class GameController : MonoBehaviour {
 		// Range(0, 17) picks indices 0..16, so sourcepaper must hold at least 17 sprites.
 		int index = UnityEngine.Random.Range (0, 17);
 		paper.GetComponent<SpriteRenderer> ().sprite = sourcepaper [index];
-		GameObject pap = Instantiate (paper,new Vector2(paper_position,tf_makepaper.position.y),Quaternion.identity)as GameObject;
+		GameObject pap = Instantiate (paper,new Vector2(paper_position,tf_makepaper.position.y),Quaternion.identity);
 		pap.transform.SetParent (destroy_paper.transform);
 	}
 

@@ -49,14 +49,14 @@ public class GiftController : MonoBehaviour
             // A count of 0 shows the shadow. Owned items are named by their index, which the tap
             // code later uses to load "name/" + name.
             if (a == 0) {
-                gift = Instantiate(gift_shadow[i], (Vector2)possition, Quaternion.identity);
+                gift = Instantiate(gift_shadow[i], possition, Quaternion.identity);
 
                 gift.transform.localScale = new Vector2(1, 1);
                 gift.transform.SetParent(parent);
             }
             if (a != 0)
             {
-                gift = Instantiate(listgift[i], (Vector2)possition, Quaternion.identity);
+                gift = Instantiate(listgift[i], possition, Quaternion.identity);
 
                 gift.transform.localScale = new Vector2(1, 1);
                 gift.transform.SetParent(parent);
@@ -74,7 +74,7 @@ public class GiftController : MonoBehaviour
                 textsoluong.GetComponent<tk2dTextMesh>().text = "99+";
             }
             else { textsoluong.GetComponent<tk2dTextMesh>().text = a.ToString(); }
-            GameObject soluongeffect = Instantiate(textsoluong, (Vector2)new Vector2(possition.x, possition.y-1.5f),Quaternion.identity);
+            GameObject soluongeffect = Instantiate(textsoluong, new Vector2(possition.x, possition.y-1.5f),Quaternion.identity);
             // Parented to the slot so the count scrolls with it.
             soluongeffect.transform.SetParent(gift.transform);
             possition.x = possition.x + 5f;

@@ -51,7 +51,7 @@ public class OpengiftBox : MonoBehaviour {
 		{
 			// Spawns the gift above the view at y=10 and slides it down to y=-5 over half a
 			// second.
-			tf_gift = Instantiate (gift1, new Vector2 (0,10), Quaternion.identity) as GameObject;
+			tf_gift = Instantiate (gift1, new Vector2 (0,10), Quaternion.identity);
 			mySequence.Append (tf_gift.transform.DOMoveY (-5, 0.5f));
 		}
 		else

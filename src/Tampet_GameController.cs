@@ -86,7 +86,7 @@ public class Tampet_GameController : MonoBehaviour
 		// throw.
 		index = PlayerPrefs.GetInt ("Game2_Index");
 		// The prefab path is the lower-cased name, e.g. "BEAR" loads "animal_game2/bear".
-		game=Instantiate(Resources.Load("animal_game2/"+resuft[index].ToLower()) as GameObject,new Vector2(0,-2),Quaternion.identity)as GameObject;
+		game=Instantiate(Resources.Load("animal_game2/"+resuft[index].ToLower()) as GameObject,new Vector2(0,-2),Quaternion.identity);
 		makeresuft ();
 		animationcharacter ();
 		// Tiles start hidden and are shown only once PlayAnimation calls loopAnim.
@@ -175,7 +175,7 @@ public class Tampet_GameController : MonoBehaviour
 				smilerender.sprite = sourcesmile[3];
 			}else if(score == 4){
 				smilerender.sprite = sourcesmile[4];
-				GameObject lights = Instantiate(smile_light,smile.transform.position,Quaternion.identity)as GameObject;
+				GameObject lights = Instantiate(smile_light,smile.transform.position,Quaternion.identity);
 				lights.transform.SetParent(game.transform);
 			}
 		}
@@ -187,7 +187,7 @@ public class Tampet_GameController : MonoBehaviour
 	/// </summary>
 	IEnumerator recivegift(){
 		Destroy(destroyparen);
-		destroyparen = Instantiate (destroy, new Vector2 (0, 0), Quaternion.identity)as GameObject;
+		destroyparen = Instantiate (destroy, new Vector2 (0, 0), Quaternion.identity);
 		yield return new WaitForSeconds(3.5f);
 		CancelInvoke ("playanim");
 		InvokeRepeating ("makepaper", 0, 0.1f);
@@ -196,7 +196,7 @@ public class Tampet_GameController : MonoBehaviour
 		}
 		game.SetActive (false);
 		Destroy(tf_gift);
-		tf_gift =Instantiate(gift,new Vector2(0,10),Quaternion.identity)as GameObject;
+		tf_gift =Instantiate(gift,new Vector2(0,10),Quaternion.identity);
 		Sequence mySequence1 = DOTween.Sequence();
 		mySequence1.Append(tf_gift.transform.DOMoveY(-5f, 0.5f));
 	}
@@ -410,7 +410,7 @@ public class Tampet_GameController : MonoBehaviour
 			// that letter.
 			SpriteRenderer buttonSprite = button.GetComponent<SpriteRenderer> ();
 			getSprite (buttonSprite, resuft [index][i].ToString(), sourceResuft);
-			listbuttonrefuft [i] = Instantiate (button,new Vector2(position.x,position.y),transform.rotation)as GameObject;
+			listbuttonrefuft [i] = Instantiate (button,new Vector2(position.x,position.y),transform.rotation);
 			position = new Vector2 (position.x + 2.2f, position.y);
 		}
 	}
@@ -441,7 +441,7 @@ public class Tampet_GameController : MonoBehaviour
 		// sprites.
 		int indexpaper = UnityEngine.Random.Range (0, 15);
 		paper.GetComponent<SpriteRenderer>().sprite = sourcepaper[indexpaper];
-		GameObject paper_ran = Instantiate(paper,new Vector2(posx,tf_makepaper.position.y),Quaternion.identity)as GameObject;
+		GameObject paper_ran = Instantiate(paper,new Vector2(posx,tf_makepaper.position.y),Quaternion.identity);
 		// Paper goes under destroyparen so Destroy(destroyparen) clears the confetti at once.
 		paper_ran.transform.SetParent (destroyparen.transform);
 	}
@@ -454,7 +454,7 @@ public class Tampet_GameController : MonoBehaviour
 
 	private void suggest1(){
 		GameObject posdirty = GameObject.FindGameObjectWithTag ("dirty");
-		control = Instantiate (cusor, soap.transform.position, Quaternion.identity)as GameObject;
+		control = Instantiate (cusor, soap.transform.position, Quaternion.identity);
 		control.transform.GetChild (0).GetComponent <SpriteRenderer> ().sprite = source_useicon [0];
 		control.transform.SetParent (game.transform);
 		mySequence3 = DOTween.Sequence();
@@ -467,7 +467,7 @@ public class Tampet_GameController : MonoBehaviour
 		if (posdirty == null) {
 			posdirty = GameObject.FindGameObjectWithTag ("soapbublesdestroy");
 		}
-		control = Instantiate (cusor, shower.transform.position, Quaternion.identity)as GameObject;
+		control = Instantiate (cusor, shower.transform.position, Quaternion.identity);
 		control.transform.GetChild (0).GetComponent <SpriteRenderer> ().sprite = source_useicon [1];
 		control.transform.SetParent (game.transform);
 		mySequence3 = DOTween.Sequence();
@@ -477,7 +477,7 @@ public class Tampet_GameController : MonoBehaviour
 
 	private void suggest3(){
 		GameObject posdirty = GameObject.FindGameObjectWithTag ("water");
-		control = Instantiate (cusor, wiper.transform.position, Quaternion.identity)as GameObject;
+		control = Instantiate (cusor, wiper.transform.position, Quaternion.identity);
 		control.transform.GetChild (0).GetComponent <SpriteRenderer> ().sprite = source_useicon [2];
 		control.transform.SetParent (game.transform);
 		mySequence3 = DOTween.Sequence();

@@ -29,7 +29,7 @@ public class shower : MonoBehaviour {
 
 	void LaunchProjectile(){
 		float posnew = Random.Range (boxshower.transform.position.x - 0.4f, boxshower.transform.position.x + 0.4f);
-		GameObject miniwater1 =  Instantiate(miniwater,new Vector2(posnew,boxshower.transform.position.y),transform.rotation)as GameObject;
+		GameObject miniwater1 =  Instantiate(miniwater,new Vector2(posnew,boxshower.transform.position.y),transform.rotation);
 		miniwater1.transform.SetParent (parrent);
 	}
 }
