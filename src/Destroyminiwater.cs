@@ -32,8 +32,8 @@ public class Destroyminiwater : MonoBehaviour {
 			// Water is spawned only where no existing water collider covers the point, so repeated
 			// hits do not stack puddles.
 			if (checkIfPosEmpty (position)) {
-				GameObject soap_bubbles = Instantiate (bubbles,coll.transform.position,Quaternion.identity);
-				GameObject mini_water = Instantiate (water, position, Quaternion.identity);
+				Instantiate (bubbles,coll.transform.position,Quaternion.identity);
+				Instantiate (water, position, Quaternion.identity);
 				// Marks the animal as wet, which stops the soap adding new bubbles.
 				gamecontroller.iswest = true;
 			}

@@ -104,7 +104,6 @@ public class Game3_ClickObeject : MonoBehaviour
         {
             Vector2 mousePos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             RaycastHit2D hit = Physics2D.Raycast(mousePos2D, Vector2.zero);
-            bool chkred=false;
             if (hit.collider != null)
             {
                 // The looping hint is killed and the hinted pencil scales back to 0.8 on its own;
@@ -126,8 +125,6 @@ public class Game3_ClickObeject : MonoBehaviour
                         Destroy(test);
                     }
 
-                    Vector2 targetPosition = new Vector2();
-                    targetPosition = (Vector2)obj.transform.position;
                     // Retagging to "nothing" keeps this pencil out of the hint search, which only
                     // looks for the "pencil" tag.
                     obj.tag = "nothing";
@@ -320,7 +317,7 @@ public class Game3_ClickObeject : MonoBehaviour
         }
         // Fades out for 1 second. The board data is rebuilt while the screen is hidden, and then
         // the fade goes back in.
-        float fladetime = gamecontroller.GetComponent<Fading>().BeginFade(1);
+        gamecontroller.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(1);
         total = 10;
         totalnumber.gameObject.SetActive(true);
@@ -349,7 +346,7 @@ public class Game3_ClickObeject : MonoBehaviour
                 listgameobeject.RemoveAt(i);
             }
             yield return new WaitForSeconds(2);
-            float fladetime = gamecontroller.GetComponent<Fading>().BeginFade(1);
+            gamecontroller.GetComponent<Fading>().BeginFade(1);
             yield return new WaitForSeconds(1);
             total = 10;
             totalnumber.gameObject.SetActive(true);
@@ -375,9 +372,8 @@ public class Game3_ClickObeject : MonoBehaviour
     }
     public void makepaper()
     {
-        float a;
         // The confetti x position is spread 10 units on each side of tf_makepaper.
-        a = Random.Range(tf_makepaper.position.x - 10, tf_makepaper.position.x + 10);
+        float a = Random.Range(tf_makepaper.position.x - 10, tf_makepaper.position.x + 10);
         // The upper bound is exclusive, so indices 0..14 are used and sourcepaper needs at least
         // 15 sprites.
         int b = Random.Range(0,15);

@@ -173,7 +173,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	IEnumerator fladeTime(){
-		float fladetime = 	gameObject.GetComponent<Fading> ().BeginFade (1);
+		gameObject.GetComponent<Fading> ().BeginFade (1);
 		yield return new WaitForSeconds (1f);
 		gameObject.GetComponent<Fading> ().BeginFade (-1);
 	}

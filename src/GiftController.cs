@@ -91,7 +91,7 @@ public class GiftController : MonoBehaviour
     {
        
         yield return new WaitForSeconds(0.5f);
-        float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+        gameObject.GetComponent<Fading>().BeginFade(1);
     }
     void backtomenu() {
         // A missing key reads 0, which is the same scene menu loads.
@@ -105,7 +105,7 @@ public class GiftController : MonoBehaviour
     }
 
     IEnumerator changescreen(string name) {
-        float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+        gameObject.GetComponent<Fading>().BeginFade(1);
         yield return new WaitForSeconds(0.6f);
         Application.LoadLevel(name);
     }
@@ -137,13 +137,11 @@ public class GiftController : MonoBehaviour
         // scrolling never open an item.
         if (Input.GetMouseButtonDown(0))
         {
-            Vector2 vt = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            oldposition = vt;
+            oldposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
         if (Input.GetMouseButtonUp(0))
         {
-            Vector2 vt = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            newposition = vt;
+            newposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
 
             // isclick stays false while a move tween runs and blocks taps; ishow chooses between
@@ -252,13 +250,11 @@ public class GiftController : MonoBehaviour
   
             if (Input.GetMouseButtonDown(0))  
             {
-                Vector2 vt = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                oldposition = vt;
+                oldposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
             if (Input.GetMouseButtonUp(0))
             {
-                Vector2 vt = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                newposition = vt;
+                newposition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
             if(oldposition.x == newposition.x && oldposition.y == newposition.y)
             {

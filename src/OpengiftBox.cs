@@ -62,7 +62,7 @@ public class OpengiftBox : MonoBehaviour {
 	IEnumerator  autonext()
 	{
 		// Fades out, asks the controller for the next level, then fades back in one second later.
-		float fladetime = gameObject.GetComponent<Fading> ().BeginFade (1);
+		gameObject.GetComponent<Fading> ().BeginFade (1);
 		gamecontroller.nextleve ();
 		yield return new WaitForSeconds (1);
 		gameObject.GetComponent<Fading> ().BeginFade (-1);
