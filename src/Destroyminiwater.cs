@@ -51,10 +51,10 @@ public class Destroyminiwater : MonoBehaviour {
 
 	}
 	public bool checkIfPosEmpty(Vector3 targetPos){
-		GameObject[] boat = GameObject.FindGameObjectsWithTag ("water");
-		foreach (GameObject b in boat){
+		GameObject[] puddles = GameObject.FindGameObjectsWithTag ("water");
+		foreach (GameObject puddle in puddles){
 			// Every "water" object needs a Collider2D, or this lookup throws.
-			if (b.transform.GetComponent<Collider2D> ().OverlapPoint (targetPos)) { 			
+			if (puddle.transform.GetComponent<Collider2D> ().OverlapPoint (targetPos)) { 			
 				return false;
 			}
 		}

@@ -57,10 +57,10 @@ public class Drag_soap : MonoBehaviour {
 	void OnTriggerExit2D(Collider2D coll) {
 	}
 	public bool checkIfPosEmpty(Vector3 targetPos){
-		GameObject[] boat = GameObject.FindGameObjectsWithTag ("soapbubbles");
-		foreach (GameObject b in boat){
+		GameObject[] bubbles = GameObject.FindGameObjectsWithTag ("soapbubbles");
+		foreach (GameObject bubble in bubbles){
 			// Every "soapbubbles" object needs a Collider2D for this check.
-			if (b.transform.GetComponent<Collider2D> ().OverlapPoint (targetPos)){ 			
+			if (bubble.transform.GetComponent<Collider2D> ().OverlapPoint (targetPos)){ 			
 				return false;
 			}
 		}

@@ -26,7 +26,7 @@ public class Game3_ClickObeject : MonoBehaviour
     bool isplay=true;
     public int score;
     bool issuggest;
-    GameObject test;
+    GameObject numberpopup;
     GameObject suggestrd;
     float time2;
     float staTime2;
@@ -120,9 +120,9 @@ public class Game3_ClickObeject : MonoBehaviour
 
                 if (obj.tag == "pencil")
                 {
-                    if (test != null)
+                    if (numberpopup != null)
                     {
-                        Destroy(test);
+                        Destroy(numberpopup);
                     }
 
                     // Retagging to "nothing" keeps this pencil out of the hint search, which only
@@ -142,7 +142,7 @@ public class Game3_ClickObeject : MonoBehaviour
                     getNumber(gamecontroller.totalcount.ToString());
                     // Only one number popup exists at a time, because the previous one is
                     // destroyed at the start of each tap.
-                    test = Instantiate(shownumber, new Vector2(0, 0), Quaternion.identity);
+                    numberpopup = Instantiate(shownumber, new Vector2(0, 0), Quaternion.identity);
                     listgameobeject.Add(obj);
                     total = total - 1;
 

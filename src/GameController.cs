@@ -328,8 +328,8 @@ public class GameController : MonoBehaviour {
 				checksuggest = false;
 				suggesttween = DOTween.Sequence ();
 				cusor = Instantiate (control, listbutton [i].transform.position, Quaternion.identity);
-				Transform wrong = cusor.transform.GetChild (0);
-				SpriteRenderer rendercontrol = wrong.gameObject.GetComponent<SpriteRenderer> ();
+				Transform letter = cusor.transform.GetChild (0);
+				SpriteRenderer rendercontrol = letter.gameObject.GetComponent<SpriteRenderer> ();
 
 				getSprite (rendercontrol,listbutton[i].name, sourceAnswer);
 				suggesttween.Append (cusor.transform.DOMove (listpositionresuft [0].transform.position, 3f, false));
@@ -355,10 +355,10 @@ public class GameController : MonoBehaviour {
 			anim.SetTrigger ("start");
 		} else {
 
-			var Sequence = DOTween.Sequence ();
-			Sequence.Append (game.transform.DOLocalMoveY (1.2f, 0.5f, false));
-			Sequence.Append (game.transform.DOLocalMoveY (-1.5f, 0.15f));
-			Sequence.Append (game.transform.DOLocalMoveY (-1f, 0.25f));
+			var sequence = DOTween.Sequence ();
+			sequence.Append (game.transform.DOLocalMoveY (1.2f, 0.5f, false));
+			sequence.Append (game.transform.DOLocalMoveY (-1.5f, 0.15f));
+			sequence.Append (game.transform.DOLocalMoveY (-1f, 0.25f));
 		}
 		audiocontroller.playSound ("sound_" + resuft [index].ToLower ());
 	}
@@ -407,10 +407,10 @@ public class GameController : MonoBehaviour {
 				anim.SetTrigger ("start");
 			} else {
 			
-				var Sequence = DOTween.Sequence ();
-				Sequence.Append (game.transform.DOLocalMoveY (1.2f, 0.5f, false));
-				Sequence.Append (game.transform.DOLocalMoveY (-1.2f, 0.25f));
-				Sequence.SetLoops (-1,LoopType.Restart);
+				var sequence = DOTween.Sequence ();
+				sequence.Append (game.transform.DOLocalMoveY (1.2f, 0.5f, false));
+				sequence.Append (game.transform.DOLocalMoveY (-1.2f, 0.25f));
+				sequence.SetLoops (-1,LoopType.Restart);
 
 			}
 			audiocontroller.playSound ("sound_" + resuft [index].ToLower ());
@@ -677,8 +677,8 @@ public class GameController : MonoBehaviour {
 	}
 	void  loadcollection (){
 		oldcollectionposition = collection.position;
-		var Sequence = DOTween.Sequence ();
-		Sequence.Append (collection.DOLocalMoveX (10.5f, 0.25f, false));
+		var sequence = DOTween.Sequence ();
+		sequence.Append (collection.DOLocalMoveX (10.5f, 0.25f, false));
 		if (collection.transform.position.x == -10) {
 			collection.gameObject.SetActive (true);
 
@@ -688,8 +688,8 @@ public class GameController : MonoBehaviour {
 	}
 	void  closeCollection (){
 		menuchoiseSequence.Restart (true);
-		var Sequence = DOTween.Sequence ();
-		Sequence.Append (collection.DOLocalMoveX (-12f, 0.25f, false));
+		var sequence = DOTween.Sequence ();
+		sequence.Append (collection.DOLocalMoveX (-12f, 0.25f, false));
 
 		EnebleUi ();
 		EnebleButton ();

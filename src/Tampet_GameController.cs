@@ -126,17 +126,17 @@ public class Tampet_GameController : MonoBehaviour
 		// issuggest is set and never cleared in the shown code, so at most one hint appears.
 		if (time >= 5 && !issuggest && !iswin) {
 			issuggest = true;
-			GameObject[] soap = GameObject.FindGameObjectsWithTag ("water");
-			GameObject[] soap1 = GameObject.FindGameObjectsWithTag ("dirty");
-			GameObject[] soap2 = GameObject.FindGameObjectsWithTag ("soapbubbles");
-			GameObject[] soap3 = GameObject.FindGameObjectsWithTag ("soapbublesdestroy");
+			GameObject[] water = GameObject.FindGameObjectsWithTag ("water");
+			GameObject[] dirt = GameObject.FindGameObjectsWithTag ("dirty");
+			GameObject[] bubbles = GameObject.FindGameObjectsWithTag ("soapbubbles");
+			GameObject[] bubblesdestroy = GameObject.FindGameObjectsWithTag ("soapbublesdestroy");
 			// Hint priority: tag "dirty" first, then either soap-bubble tag, then "water"; with
 			// none of them no hint is spawned.
-			if (soap1.Length != 0) {
+			if (dirt.Length != 0) {
 				suggest1 ();
-			} else if (soap2.Length != 0 || soap3.Length != 0) {
+			} else if (bubbles.Length != 0 || bubblesdestroy.Length != 0) {
 				suggest2 ();
-			} else if (soap.Length != 0) {
+			} else if (water.Length != 0) {
 				suggest3 ();
 			}
 		}
@@ -463,25 +463,25 @@ public class Tampet_GameController : MonoBehaviour
 	}
 
 	private void suggest2(){
-		GameObject posdirty = GameObject.FindGameObjectWithTag ("soapbubbles");
-		if (posdirty == null) {
-			posdirty = GameObject.FindGameObjectWithTag ("soapbublesdestroy");
+		GameObject posbubble = GameObject.FindGameObjectWithTag ("soapbubbles");
+		if (posbubble == null) {
+			posbubble = GameObject.FindGameObjectWithTag ("soapbublesdestroy");
 		}
 		control = Instantiate (cusor, shower.transform.position, Quaternion.identity);
 		control.transform.GetChild (0).GetComponent <SpriteRenderer> ().sprite = source_useicon [1];
 		control.transform.SetParent (game.transform);
 		mySequence3 = DOTween.Sequence();
-		mySequence3.Append(control.transform.DOMove(posdirty.transform.position, 2f));
+		mySequence3.Append(control.transform.DOMove(posbubble.transform.position, 2f));
 		mySequence3.SetLoops(-1, LoopType.Restart);
 	}
 
 	private void suggest3(){
-		GameObject posdirty = GameObject.FindGameObjectWithTag ("water");
+		GameObject poswater = GameObject.FindGameObjectWithTag ("water");
 		control = Instantiate (cusor, wiper.transform.position, Quaternion.identity);
 		control.transform.GetChild (0).GetComponent <SpriteRenderer> ().sprite = source_useicon [2];
 		control.transform.SetParent (game.transform);
 		mySequence3 = DOTween.Sequence();
-		mySequence3.Append(control.transform.DOMove(posdirty.transform.position, 2f));
+		mySequence3.Append(control.transform.DOMove(poswater.transform.position, 2f));
 		mySequence3.SetLoops(-1, LoopType.Restart);
 	}
 }

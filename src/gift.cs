@@ -154,10 +154,10 @@ public class gift : MonoBehaviour
                 mySequence1.OnPlay(() =>
                 {
 
-                    GameObject gift = Instantiate(anim, new Vector2(transform.position.x, transform.position.y + 1.5f), Quaternion.identity);
-                    gift.transform.SetParent(transform);
-                    GameObject gameObject = Instantiate(animlight, new Vector2(transform.position.x, transform.position.y + 2), Quaternion.identity);
-                    gameObject.transform.SetParent(transform);
+                    GameObject animObject = Instantiate(anim, new Vector2(transform.position.x, transform.position.y + 1.5f), Quaternion.identity);
+                    animObject.transform.SetParent(transform);
+                    GameObject animlightObject = Instantiate(animlight, new Vector2(transform.position.x, transform.position.y + 2), Quaternion.identity);
+                    animlightObject.transform.SetParent(transform);
                     tranfacy = tranfacy - 0.2f;
                 lidgift.gameObject.GetComponent<SpriteRenderer>().color= new Color(1, 1, 1, tranfacy);
 

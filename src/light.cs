@@ -19,10 +19,10 @@ public class light : MonoBehaviour
         transform.Rotate(new Vector3(0,0,1));
     }
     void makestar() {
-        GameObject light =Instantiate(star, transform.position, Quaternion.identity);
+        GameObject newstar =Instantiate(star, transform.position, Quaternion.identity);
         // Parented so the stars follow this object and are removed with it.
-        light.transform.SetParent(transform);
-        GameObject light2 = Instantiate(star2, transform.position, Quaternion.identity);
-        light2.transform.SetParent(transform);
+        newstar.transform.SetParent(transform);
+        GameObject newstar2 = Instantiate(star2, transform.position, Quaternion.identity);
+        newstar2.transform.SetParent(transform);
     }
 }

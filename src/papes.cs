@@ -10,9 +10,9 @@ public class papes : MonoBehaviour
     {
         // 0 to 2. Case 0 keeps the zero vector so the piece does not spin; 1 and 2 spin one degree
         // per frame about X or Y.
-        int demo = Random.Range(0, 3);
+        int axis = Random.Range(0, 3);
 
-        switch (demo) {
+        switch (axis) {
             case 0: break;
 
             case 1: rotation = new Vector3(1, 0, 0); break;
