@@ -5,7 +5,7 @@ public class Game2_Audiocontroller : MonoBehaviour {
 
 	public AudioClip[] audioClips;
 	public AudioSource audioSource;
-	private int i;
+	private int mute;
 	// Use this for initialization
 	void Start () {
 
@@ -13,8 +13,8 @@ public class Game2_Audiocontroller : MonoBehaviour {
 
 	void Update(){
 		// The "mute" setting is read every frame: 0 plays sound, anything else mutes.
-		i = PlayerPrefs.GetInt ("mute");
-		if (i == 0) {
+		mute = PlayerPrefs.GetInt ("mute");
+		if (mute == 0) {
 			audioSource.mute = false;
 		} else {
 			audioSource.mute = true;

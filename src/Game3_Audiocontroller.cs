@@ -3,7 +3,7 @@ using UnityEngine;
 public class Game3_Audiocontroller : MonoBehaviour {
 	public AudioClip[] audioClips;
 	public AudioSource audioSource;
-	private int i;
+	private int mute;
 	// Use this for initialization
 	void Start () {
 		
@@ -12,8 +12,8 @@ public class Game3_Audiocontroller : MonoBehaviour {
 	void Update(){
 		// Re-reads the mute flag each frame, so a change from another scene applies at once; 0
 		// means sound on.
-		i = PlayerPrefs.GetInt ("mute");
-		if (i == 0) {
+		mute = PlayerPrefs.GetInt ("mute");
+		if (mute == 0) {
 			audioSource.mute = false;
 		} else {
 			audioSource.mute = true;

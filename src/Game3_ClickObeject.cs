@@ -373,12 +373,12 @@ public class Game3_ClickObeject : MonoBehaviour
     public void makepaper()
     {
         // The confetti x position is spread 10 units on each side of tf_makepaper.
-        float a = Random.Range(tf_makepaper.position.x - 10, tf_makepaper.position.x + 10);
+        float posx = Random.Range(tf_makepaper.position.x - 10, tf_makepaper.position.x + 10);
         // The upper bound is exclusive, so indices 0..14 are used and sourcepaper needs at least
         // 15 sprites.
-        int b = Random.Range(0,15);
-        paper.GetComponent<SpriteRenderer>().sprite = sourcepaper[b];
-        GameObject p = Instantiate(paper, new Vector2(a, tf_makepaper.position.y), Quaternion.identity);
+        int indexpaper = Random.Range(0,15);
+        paper.GetComponent<SpriteRenderer>().sprite = sourcepaper[indexpaper];
+        GameObject p = Instantiate(paper, new Vector2(posx, tf_makepaper.position.y), Quaternion.identity);
         p.transform.SetParent(destroyparen.transform);
     }
 }

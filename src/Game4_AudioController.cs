@@ -4,7 +4,7 @@ public class Game4_AudioController : MonoBehaviour
 {
     public AudioClip[] audioClips;
     public AudioSource audioSource;
-    int i;
+    int mute;
     
     // Start is called before the first frame update
     void Start()
@@ -17,8 +17,8 @@ public class Game4_AudioController : MonoBehaviour
     {
         // The mute setting is read every frame, so a change made elsewhere takes effect at once;
         // any nonzero value mutes.
-        i = PlayerPrefs.GetInt("mute");
-        if (i == 0)
+        mute = PlayerPrefs.GetInt("mute");
+        if (mute == 0)
         {
             audioSource.mute = false;
         }

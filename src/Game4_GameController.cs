@@ -164,13 +164,13 @@ public class Game4_GameController : MonoBehaviour {
 
 	public void makepaper(){
 		
-		float camW = tf_makepaper.position.x;
-		float _randomX = UnityEngine.Random.Range(camW - 10.0f,camW + 10.0f);
+		float centerx = tf_makepaper.position.x;
+		float posx = UnityEngine.Random.Range(centerx - 10.0f,centerx + 10.0f);
 	
-		GameObject tf = Instantiate (paper, new Vector2 (_randomX, tf_makepaper.position.y),Quaternion.identity);
-		int _randomindex = UnityEngine.Random.Range (0, 17);
+		GameObject tf = Instantiate (paper, new Vector2 (posx, tf_makepaper.position.y),Quaternion.identity);
+		int indexpaper = UnityEngine.Random.Range (0, 17);
 		// Range's int upper bound is exclusive, so index 0 to 16 needs at least 17 sprites.
-		tf.GetComponent<SpriteRenderer>().sprite = sourceSpiteanim [_randomindex];
+		tf.GetComponent<SpriteRenderer>().sprite = sourceSpiteanim [indexpaper];
 		tf.transform.SetParent (destroyparen.transform);
 	}
 	void tweenCharacter(){
@@ -465,20 +465,20 @@ public class Game4_GameController : MonoBehaviour {
 
 	void suggest(){
 		// Only objects whose name matches the first found "character" get a hint; findable once,
-		// so with none tagged ros.name would throw.
-		GameObject[] obj= GameObject.FindGameObjectsWithTag ("characterresuft");
-		GameObject ros = GameObject.FindGameObjectWithTag ("character");
-		for (int i = 0; i < obj.Length; i++) {
-			if (obj [i].name == ros.name) {
-				Sprite ss = Resources.Load <Sprite> ("Character_Sprite/" + ros.name);
-				control = Instantiate (controler, ros.transform.position, Quaternion.identity);
+		// so with none tagged piece.name would throw.
+		GameObject[] slots= GameObject.FindGameObjectsWithTag ("characterresuft");
+		GameObject piece = GameObject.FindGameObjectWithTag ("character");
+		for (int i = 0; i < slots.Length; i++) {
+			if (slots [i].name == piece.name) {
+				Sprite sprite = Resources.Load <Sprite> ("Character_Sprite/" + piece.name);
+				control = Instantiate (controler, piece.transform.position, Quaternion.identity);
 				control.transform.GetChild (0).transform.localScale = new Vector3 (0.7f, 0.7f, 1.0f);
-				control.transform.GetChild (0).GetComponent <SpriteRenderer>().sprite = ss;
+				control.transform.GetChild (0).GetComponent <SpriteRenderer>().sprite = sprite;
 
 				suggestSequen = DOTween.Sequence ();
 				// The hint slides from the character to its matching target every 2 s, looping
 				// until destroyed.
-				suggestSequen.Append (control.transform.DOMove (obj [i].transform.position, 2.0f));
+				suggestSequen.Append (control.transform.DOMove (slots [i].transform.position, 2.0f));
 				suggestSequen.SetLoops (-1);
 			}
 		}

@@ -42,7 +42,7 @@ public class GameController : MonoBehaviour {
 	public GameObject btnwhite;
 	public GameObject btn_menuchoise;
 	private int positon;
-	private string [] tg;
+	private string [] letters;
 	private int total;
 	private GameObject animaltoload;
 	private float countrepeat = 0;
@@ -460,9 +460,9 @@ public class GameController : MonoBehaviour {
 	/// among the tiles.
 	/// </summary>
 	void  setAnserdata (){
-		tg = new string[quesition.Length];
+		letters = new string[quesition.Length];
 		for (int i = 0; i < quesition.Length; i++) {
-			tg [i] = quesition [i].ToString ();
+			letters [i] = quesition [i].ToString ();
 			positon = i;
 			mixword ();
 		}
@@ -470,14 +470,14 @@ public class GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Places the letter at tg[positon] into a random empty slot of the nine, retrying until it
+	/// Places the letter at letters[positon] into a random empty slot of the nine, retrying until it
 	/// finds one. This recursion only ends if the word has at most nine letters, because a tenth
 	/// letter can never find a free slot.
 	/// </summary>
 	void  mixword (){
 		int random = UnityEngine.Random.Range (0, 9);
 		if (list_mixword [random] == null) {
-			list_mixword [random] = tg [positon];
+			list_mixword [random] = letters [positon];
 		} else {
 			mixword ();
 		}

@@ -45,16 +45,16 @@ public class GiftController : MonoBehaviour
         // key written by the reward screen.
         for (int i = 0; i < listgift.Count; i++)
         {
-            int a = PlayerPrefs.GetInt("gift" + i);         
+            int count = PlayerPrefs.GetInt("gift" + i);         
             // A count of 0 shows the shadow. Owned items are named by their index, which the tap
             // code later uses to load "name/" + name.
-            if (a == 0) {
+            if (count == 0) {
                 gift = Instantiate(gift_shadow[i], possition, Quaternion.identity);
 
                 gift.transform.localScale = new Vector2(1, 1);
                 gift.transform.SetParent(parent);
             }
-            if (a != 0)
+            if (count != 0)
             {
                 gift = Instantiate(listgift[i], possition, Quaternion.identity);
 
@@ -69,11 +69,11 @@ public class GiftController : MonoBehaviour
 
             // Counts above 99 show "99+". The template's text is set before each clone, so every
             // copy keeps its own value.
-            if (a > 99)
+            if (count > 99)
             {
                 textsoluong.GetComponent<tk2dTextMesh>().text = "99+";
             }
-            else { textsoluong.GetComponent<tk2dTextMesh>().text = a.ToString(); }
+            else { textsoluong.GetComponent<tk2dTextMesh>().text = count.ToString(); }
             GameObject soluongeffect = Instantiate(textsoluong, new Vector2(possition.x, possition.y-1.5f),Quaternion.identity);
             // Parented to the slot so the count scrolls with it.
             soluongeffect.transform.SetParent(gift.transform);
@@ -178,8 +178,8 @@ public class GiftController : MonoBehaviour
                             giftteewn.Append((gameobejecttoshow.transform.DOMove(new Vector2(0, 0), 0.5f)));
                             giftteewn.OnPlay(() =>
                             {
-                                Sequence szs = DOTween.Sequence();
-                                szs.Append(gameobejecttoshow.transform.DOScale(2, 0.5f));
+                                Sequence scaleSequence = DOTween.Sequence();
+                                scaleSequence.Append(gameobejecttoshow.transform.DOScale(2, 0.5f));
                                
                             });
                             giftteewn.OnComplete(() =>
@@ -206,8 +206,8 @@ public class GiftController : MonoBehaviour
                         giftteewn.Append((gameobejecttoshow.transform.DOMove(postion, 0.5f)));
                         giftteewn.OnPlay(() =>
                         {
-                            Sequence szs = DOTween.Sequence();
-                            szs.Append(gameobejecttoshow.transform.DOScale(1, 0.5f));
+                            Sequence scaleSequence = DOTween.Sequence();
+                            scaleSequence.Append(gameobejecttoshow.transform.DOScale(1, 0.5f));
                             
                         });
 

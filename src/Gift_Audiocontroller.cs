@@ -10,7 +10,7 @@ public class Gift_Audiocontroller : MonoBehaviour
 
     public AudioClip[] audioClips;
     public AudioSource audioSource;
-    int i;
+    int mute;
 
     void Start()
     {
@@ -24,8 +24,8 @@ public class Gift_Audiocontroller : MonoBehaviour
     void Update()
     {
         // 0 or a missing key means sound on; any other value mutes.
-        i = PlayerPrefs.GetInt("mute");
-        if (i == 0)
+        mute = PlayerPrefs.GetInt("mute");
+        if (mute == 0)
         {
             audioSource.mute = false;
 

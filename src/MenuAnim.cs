@@ -38,10 +38,10 @@ public class MenuAnim : MonoBehaviour {
 		
 	}
 	void makewind(){
-		float _s_x = parentwind.transform.position.x;
-		float _randomY = UnityEngine.Random.Range(parentwind.transform.position.y - 1.0f,parentwind.transform.position.y + 1.0f);
+		float posx = parentwind.transform.position.x;
+		float posy = UnityEngine.Random.Range(parentwind.transform.position.y - 1.0f,parentwind.transform.position.y + 1.0f);
 
-		Vector2 pos = new Vector2 (_s_x,_randomY);
+		Vector2 pos = new Vector2 (posx,posy);
 		Instantiate(wind,pos,Quaternion.identity);
 	}
 	void planeanim(){

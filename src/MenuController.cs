@@ -35,13 +35,13 @@ public class MenuController : MonoBehaviour
     {
         {
             // Spawn x is random within 5 units to the right of the parent; y matches the parent.
-            float val = UnityEngine.Random.Range(parentboconganh.transform.position.x, parentboconganh.transform.position.x + 5);
-            Vector2 poc = new Vector2(val, parentboconganh.transform.position.y);
-            Instantiate(boconganh, poc, Quaternion.identity);
+            float posx = UnityEngine.Random.Range(parentboconganh.transform.position.x, parentboconganh.transform.position.x + 5);
+            Vector2 pos = new Vector2(posx, parentboconganh.transform.position.y);
+            Instantiate(boconganh, pos, Quaternion.identity);
             yield return new WaitForSeconds(1f);
-            float val1 = UnityEngine.Random.Range(parentboconganh.transform.position.x, parentboconganh.transform.position.x + 5);
-            Vector2 poc1 = new Vector2(val1, parentboconganh.transform.position.y);
-            Instantiate(boconganh, poc1, Quaternion.identity);
+            float posx1 = UnityEngine.Random.Range(parentboconganh.transform.position.x, parentboconganh.transform.position.x + 5);
+            Vector2 pos1 = new Vector2(posx1, parentboconganh.transform.position.y);
+            Instantiate(boconganh, pos1, Quaternion.identity);
         }
     }
 	// Update is called once per frame
@@ -92,9 +92,9 @@ public class MenuController : MonoBehaviour
             // Load progress stays at 0.9 until scene activation, so dividing by 0.9 fills the bar
             // to 1; e.g. 0.45 shows "50 %".
             float progress = Mathf.Clamp01(operation.progress / 0.9f);
-            float progress1 = Mathf.Round(progress * 100);
+            float percent = Mathf.Round(progress * 100);
             splash.SetActive(true);
-            pt.text = progress1 + " %";
+            pt.text = percent + " %";
             processbar.GetComponent<tk2dUIProgressBar>().Value = progress;
             yield return null;
         }

@@ -5,7 +5,7 @@ public class Menu_Audio : MonoBehaviour
 
 	public AudioClip[] audioClips;
 	public AudioSource audioSource;
-    int i;
+    int mute;
 	// Use this for initialization
 	void Start () 
 	{
@@ -17,8 +17,8 @@ public class Menu_Audio : MonoBehaviour
 	{
         // Read every frame so a mute change elsewhere applies on the next frame; a missing key
         // reads 0, meaning unmuted.
-        i = PlayerPrefs.GetInt("mute");
-		if (i == 0)
+        mute = PlayerPrefs.GetInt("mute");
+		if (mute == 0)
         {
             audioSource.mute = false;
         }

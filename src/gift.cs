@@ -190,14 +190,14 @@ public class gift : MonoBehaviour
       
         Sequence sequence = DOTween.Sequence();
         sequence.Append(gift_recive.transform.DOMoveY(2.5f, 0.2f)).OnPlay(() => {
-            Sequence ss = DOTween.Sequence();
-            ss.Append(gift_recive.transform.DOScale(1.4f, 0.05f));             
+            Sequence scaleSequence = DOTween.Sequence();
+            scaleSequence.Append(gift_recive.transform.DOScale(1.4f, 0.05f));             
         }).OnComplete(() =>
         {
-            Sequence ss = DOTween.Sequence();
-            ss.Append(gift_recive.transform.DOScale(2f, 0.3f));
+            Sequence scaleSequence = DOTween.Sequence();
+            scaleSequence.Append(gift_recive.transform.DOScale(2f, 0.3f));
             giftbox.SetActive(false);
-            ss.Append(gift_recive.transform.DOScale(1.5f, 0.05f));
+            scaleSequence.Append(gift_recive.transform.DOScale(1.5f, 0.05f));
             gift_recive.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
             
             GameObject light2=Instantiate(light, gift_recive.transform.position, Quaternion.identity);
@@ -214,7 +214,8 @@ public class gift : MonoBehaviour
             loopsequence.Append(gift_recive.transform.DOScale(1.6f, 0.5f));            
             loopsequence.Append(gift_recive.transform.DOScale(1.5f, 0.5f));
            
-            // Pulses between 1.5 and 1.6 every second, forever, once ss has popped it to 2 and back.
+            // Pulses between 1.5 and 1.6 every second, forever, once scaleSequence has popped it to 2
+            // and back.
             loopsequence.SetLoops(-1);
             loopsequence.SetDelay(0.35f);
             

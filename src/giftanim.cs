@@ -7,7 +7,7 @@ public class giftanim : MonoBehaviour
 
 	public GameObject paracites;
 	Rigidbody2D rig;
-	float x=1;
+	float alpha=1;
 	// Use this for initialization
 	void Start ()
 
@@ -20,7 +20,7 @@ public class giftanim : MonoBehaviour
 	}
 	IEnumerator destroystart()
 	{
-		gameObject.GetComponent<SpriteRenderer>().color = new Color(1,1,1,x);
+		gameObject.GetComponent<SpriteRenderer>().color = new Color(1,1,1,alpha);
 		yield return new WaitForSeconds(2f);
 		Destroy(this.gameObject);
 		
@@ -30,7 +30,7 @@ public class giftanim : MonoBehaviour
 	{
 	  // Alpha falls 0.01 per frame; destroystart applies it, and the first call destroys the gift
 	  // after 2 seconds.
-	  x=x-0.01f;
+	  alpha=alpha-0.01f;
 		StartCoroutine(destroystart());
 	}
 }

@@ -7,26 +7,26 @@ public class particles : MonoBehaviour
     public GameObject paracites;
     Rigidbody2D rig;
 
-    float x=1;
+    float alpha=1;
     // Start is called before the first frame update
     void Start()
     {
         rig = paracites.GetComponent<Rigidbody2D>();
-        int a=        Random.Range(-500, 500);
-        int b = Random.Range(-500, 500);
+        int xval=        Random.Range(-500, 500);
+        int yval = Random.Range(-500, 500);
        // Each axis gets a random push from -500 to 499, so pieces scatter in all directions.
-       rig.AddForceAtPosition(new Vector2(a,b), paracites.transform.position);
+       rig.AddForceAtPosition(new Vector2(xval,yval), paracites.transform.position);
     }
      IEnumerator destroystart()
     {
-        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, x);
+        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         yield return new WaitForSeconds(2);
         Destroy(gameObject);
     }
     // Update is called once per frame
     void Update()
     {
-        x = x - 0.01f;
+        alpha = alpha - 0.01f;
         // A coroutine starts every frame, so the first one removes the object about 2 s in. Each
         // one writes the alpha current at its start, which is 0.01 lower each frame.
         StartCoroutine(destroystart());

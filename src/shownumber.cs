@@ -6,7 +6,7 @@ public class shownumber : MonoBehaviour
 {
     // Start is called before the first frame update
 
-    float x=1;
+    float alpha=1;
     /// <summary>
     /// Pops to 2.2 in 0.05 s, settles at 1.8 over 0.2 s, and is destroyed after 1 s.
     /// </summary>
@@ -28,8 +28,8 @@ public class shownumber : MonoBehaviour
     void Update()
     {
         // Alpha drops 0.01 per frame; at 60 fps it is about 0.4 when the object is destroyed.
-        x = x - 0.01f;
-        this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, x);
+        alpha = alpha - 0.01f;
+        this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         
         
         

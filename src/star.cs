@@ -6,7 +6,7 @@ public class star : MonoBehaviour
 {
     // Start is called before the first frame update
     Rigidbody2D rig;
-    float x = 1;
+    float alpha = 1;
     void Start()
     {
         rig = gameObject.GetComponent<Rigidbody2D>();
@@ -15,15 +15,15 @@ public class star : MonoBehaviour
         // Slerp by deltaTime*2 moves only a fraction toward the tilt, about 3% at 60 fps.
         transform.rotation = Quaternion.Slerp(transform.rotation, qua, Time.deltaTime * 2);
         // Integer range -600 to 599 on each axis.
-        int a = Random.Range(-600, 600);
-        int b = Random.Range(-600, 600);
-        rig.AddForceAtPosition(new Vector2(a,b), transform.position);
+        int xval = Random.Range(-600, 600);
+        int yval = Random.Range(-600, 600);
+        rig.AddForceAtPosition(new Vector2(xval,yval), transform.position);
     }
     
     IEnumerator destroystart()
     {
        
-        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, x);
+        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         yield return new WaitForSeconds(2);
         Destroy(gameObject);
         // Destroying the parent also removes the other children, so the first star to reach 2 s
@@ -33,7 +33,7 @@ public class star : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        x = x - 0.01f;
+        alpha = alpha - 0.01f;
         StartCoroutine(destroystart());
        
     }

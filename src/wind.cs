@@ -5,7 +5,7 @@ using UnityEngine;
 public class wind : MonoBehaviour
 {
     // Start is called before the first frame update
-    float x=1;
+    float alpha=1;
     void Start()
     {
         StartCoroutine(destroy());
@@ -16,8 +16,8 @@ public class wind : MonoBehaviour
     {
         // Alpha reaches 0 after 20 frames, and the sprite drifts 0.1 right per frame until it is
         // destroyed at 0.5 s.
-        x = x - 0.05f;
-        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, x);
+        alpha = alpha - 0.05f;
+        gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
         transform.position = new Vector2(transform.position.x + 0.1f, transform.position.y);
 
     }
