@@ -114,9 +114,9 @@ class Drag : MonoBehaviour {
 	}
 	void Update(){
 		if(dragging){
-			Ray rayPint = Camera.main.ScreenPointToRay(Input.mousePosition);
-			Vector3 rayPont = rayPint.GetPoint(distance);
-			transform.position = rayPont;
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			Vector3 rayPoint = ray.GetPoint(distance);
+			transform.position = rayPoint;
 			gameObject.GetComponentInChildren<SpriteRenderer> ().sortingOrder=  20;
 			// Spawns one effect object per frame while dragging, so drag time grows the object
 			// count.

@@ -253,7 +253,7 @@ public class Game3_ClickObeject : MonoBehaviour
         Destroy(destroyparen);
         destroyparen = Instantiate(destroy, new Vector2(0, 0), Quaternion.identity);
         yield return new WaitForSeconds(0.0001f);
-        // Confetti spawns every 0.1 s until destroygidt calls CancelInvoke. Each piece is parented
+        // Confetti spawns every 0.1 s until destroygift calls CancelInvoke. Each piece is parented
         // under destroyparen, so destroying destroyparen clears all the pieces together.
         InvokeRepeating("makepaper", 0f, 0.1f);
         // The gift starts at y 10 and drops to y -5 in 0.5 s.
@@ -273,7 +273,7 @@ public class Game3_ClickObeject : MonoBehaviour
     /// Flies the received gift to its icon and shrinks it away. Then the score is reset to 0,
     /// saved, and a new round is started.
     /// </summary>
-    public void destroygidt()
+    public void destroygift()
     {
         CancelInvoke();
         GameObject obj = GameObject.Find("name");

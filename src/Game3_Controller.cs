@@ -129,8 +129,8 @@ public class Game3_Controller : MonoBehaviour
     /// </summary>
     IEnumerator changescreen(string name) {
         Resources.UnloadUnusedAssets();
-        float fladetime = gameObject.GetComponent<Fading>().BeginFade(1);
-        yield return new WaitForSeconds(fladetime);
+        float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+        yield return new WaitForSeconds(fadeTime);
         Application.LoadLevel(name);
     }
 

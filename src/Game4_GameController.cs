@@ -234,10 +234,10 @@ public class Game4_GameController : MonoBehaviour {
 			// the gift, so a 4 never outlives a gift that was not collected.
 			PlayerPrefs.SetInt ("score", score);
 			listpaper = new List<GameObject> ();
-			float fladetime = gameObject.GetComponent<Fading> ().BeginFade (1);
+			float fadeTime = gameObject.GetComponent<Fading> ().BeginFade (1);
 
 
-			yield return new WaitForSeconds (fladetime);
+			yield return new WaitForSeconds (fadeTime);
 			index = index + 1;
 			// Wraps past the last letter: after Z (index 25) comes A.
 			if (index > listchacracter.Count - 1) {
@@ -289,10 +289,10 @@ public class Game4_GameController : MonoBehaviour {
 
 	
 		listpaper = new List<GameObject> ();
-		float fladetime = gameObject.GetComponent<Fading> ().BeginFade (1);
+		float fadeTime = gameObject.GetComponent<Fading> ().BeginFade (1);
 
 
-		yield return new WaitForSeconds (fladetime);
+		yield return new WaitForSeconds (fadeTime);
 		index = index + 1;
 		if (index > listchacracter.Count - 1) {
 			index = 0;
@@ -390,10 +390,10 @@ public class Game4_GameController : MonoBehaviour {
 		mySequence.Append (go_food.transform.DOMoveY(0.0f,0.5f));
 		mySequence.Append (go_food.transform.DOMoveY(-2.0f,0.25f));
 		mySequence.OnComplete (() => {
-			StartCoroutine(waiterisclicj());
+			StartCoroutine(waiterisclick());
 		});
 	}
-	IEnumerator waiterisclicj(){
+	IEnumerator waiterisclick(){
 		yield return new WaitForSeconds (0.5f);
 		isclick = true;
 	}
@@ -420,8 +420,8 @@ public class Game4_GameController : MonoBehaviour {
 	}
 	IEnumerator changescreen(string name){
 		Resources.UnloadUnusedAssets ();
-		float fladetime = gameObject.GetComponent<Fading> ().BeginFade (1);
-		yield return new WaitForSeconds (fladetime);
+		float fadeTime = gameObject.GetComponent<Fading> ().BeginFade (1);
+		yield return new WaitForSeconds (fadeTime);
 		Application.LoadLevel (name);
 	}
 

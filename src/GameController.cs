@@ -172,7 +172,7 @@ public class GameController : MonoBehaviour {
 		}
 	}
 
-	IEnumerator fladeTime(){
+	IEnumerator fadeOutIn(){
 		gameObject.GetComponent<Fading> ().BeginFade (1);
 		yield return new WaitForSeconds (1f);
 		gameObject.GetComponent<Fading> ().BeginFade (-1);
@@ -184,14 +184,14 @@ public class GameController : MonoBehaviour {
 		closeCollection ();
 		click = 0;
 		PlayerPrefs.SetInt ("Cache", 0);
-		StartCoroutine (fladeTime ());
+		StartCoroutine (fadeOutIn ());
 		StartCoroutine (nextanimal ());
 	}
 	void  setCache2 (){
 		click=0;
 		closeCollection ();
 		PlayerPrefs.SetInt ("Cache", 1);
-		StartCoroutine (fladeTime ());
+		StartCoroutine (fadeOutIn ());
 		StartCoroutine (nextanimal ());
 	}
 	void  setCache3 (){
@@ -200,14 +200,14 @@ public class GameController : MonoBehaviour {
 		closeCollection ();
 		PlayerPrefs.SetInt ("Cache", 2);
 
-		StartCoroutine (fladeTime ());
+		StartCoroutine (fadeOutIn ());
 		StartCoroutine (nextanimal ());
 	}
 	void  setCache4 (){
 		click=0;
 		closeCollection ();
 		PlayerPrefs.SetInt ("Cache", 3);
-		StartCoroutine (fladeTime ());
+		StartCoroutine (fadeOutIn ());
 		StartCoroutine (nextanimal ());
 	}
 
@@ -698,7 +698,7 @@ public class GameController : MonoBehaviour {
 	}
 	// next animal
 
-	public void  nextleve (){
+	public void  nextlevel (){
 		StartCoroutine (Win ());
 	}
 	/// <summary>
@@ -748,7 +748,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The 1 s wait lets the fade from fladeTime cover the rebuild. The old round must be removed
+	/// The 1 s wait lets the fade from fadeOutIn cover the rebuild. The old round must be removed
 	/// before init creates the new one.
 	/// </summary>
 	IEnumerator nextanimal(){
@@ -769,8 +769,8 @@ public class GameController : MonoBehaviour {
 	}
 	IEnumerator changescreen(string name){
 		Resources.UnloadUnusedAssets ();
-		float fladetime = 	gameObject.GetComponent<Fading> ().BeginFade (1);
-		yield return new WaitForSeconds (fladetime);
+		float fadeTime = 	gameObject.GetComponent<Fading> ().BeginFade (1);
+		yield return new WaitForSeconds (fadeTime);
 		Application.LoadLevel (name);
 	}
 	// Disible and Enable all UI

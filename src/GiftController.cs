@@ -172,17 +172,17 @@ public class GiftController : MonoBehaviour
                             gameobejecttoshow.GetComponent<Collider2D>().enabled = false;
                             // Kept so the item can return to its slot.
                             postion = objectHit.transform.position;
-                            Sequence giftteewn = DOTween.Sequence();
+                            Sequence moveSequence = DOTween.Sequence();
                             
 
-                            giftteewn.Append((gameobejecttoshow.transform.DOMove(new Vector2(0, 0), 0.5f)));
-                            giftteewn.OnPlay(() =>
+                            moveSequence.Append((gameobejecttoshow.transform.DOMove(new Vector2(0, 0), 0.5f)));
+                            moveSequence.OnPlay(() =>
                             {
                                 Sequence scaleSequence = DOTween.Sequence();
                                 scaleSequence.Append(gameobejecttoshow.transform.DOScale(2, 0.5f));
                                
                             });
-                            giftteewn.OnComplete(() =>
+                            moveSequence.OnComplete(() =>
                             {
                                 installlight();
 
@@ -202,16 +202,16 @@ public class GiftController : MonoBehaviour
                         Destroy(light);
                         Destroy(gift_name);
                         
-                        Sequence giftteewn = DOTween.Sequence();
-                        giftteewn.Append((gameobejecttoshow.transform.DOMove(postion, 0.5f)));
-                        giftteewn.OnPlay(() =>
+                        Sequence moveSequence = DOTween.Sequence();
+                        moveSequence.Append((gameobejecttoshow.transform.DOMove(postion, 0.5f)));
+                        moveSequence.OnPlay(() =>
                         {
                             Sequence scaleSequence = DOTween.Sequence();
                             scaleSequence.Append(gameobejecttoshow.transform.DOScale(1, 0.5f));
                             
                         });
 
-                    giftteewn.OnComplete(() =>
+                    moveSequence.OnComplete(() =>
                     {
                        
                         // Restores the slot's normal draw order.

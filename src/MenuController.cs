@@ -75,8 +75,8 @@ public class MenuController : MonoBehaviour
     IEnumerator loadcollection()
     {
         // Waits the fade time BeginFade returns so the screen is dark before switching scenes.
-        float fladetime = gameObject.GetComponent<Fading>().BeginFade(1);
-        yield return new WaitForSeconds(fladetime);
+        float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+        yield return new WaitForSeconds(fadeTime);
         PlayerPrefs.SetInt("Comefrom", 0);
         Application.LoadLevel("Collection");
     }

@@ -63,11 +63,11 @@ public class OpengiftBox : MonoBehaviour {
 	{
 		// Fades out, asks the controller for the next level, then fades back in one second later.
 		gameObject.GetComponent<Fading> ().BeginFade (1);
-		gamecontroller.nextleve ();
+		gamecontroller.nextlevel ();
 		yield return new WaitForSeconds (1);
 		gameObject.GetComponent<Fading> ().BeginFade (-1);
 	}
-	public void nextleve(){
+	public void nextlevel(){
 		gift_recive = GameObject.Find ("gift_ricive");
 		GameObject name = GameObject.Find ("name");
 		Sequence mySequence5 = DOTween.Sequence ();
@@ -82,7 +82,7 @@ public class OpengiftBox : MonoBehaviour {
 					Destroy(name);
 				}
 				// The next level is requested only after the gift animation finishes.
-				gamecontroller.nextleve();
+				gamecontroller.nextlevel();
 				
 				Sequence mySequence = DOTween.Sequence ();
 				DOTween.Kill (mySequence2);															 

@@ -201,7 +201,7 @@ public class Tampet_GameController : MonoBehaviour
 		mySequence1.Append(tf_gift.transform.DOMoveY(-5f, 0.5f));
 	}
 
-	public void destroygidt(){
+	public void destroygift(){
 		GameObject name = GameObject.Find("name");
 		// Stops makepaper and any other repeating invoke before the gift flies to the icon.
 		CancelInvoke ();
@@ -273,8 +273,8 @@ public class Tampet_GameController : MonoBehaviour
 
 	IEnumerator changescreen(string name){
 		Resources.UnloadUnusedAssets ();
-		float fladetime = gameObject.GetComponent<Fading>().BeginFade(1);
-		yield return new WaitForSeconds(fladetime);
+		float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+		yield return new WaitForSeconds(fadeTime);
 		Application.LoadLevel (name);
 	}
 
@@ -305,8 +305,8 @@ public class Tampet_GameController : MonoBehaviour
 	}
 
 	IEnumerator click_next(){
-		float fladetime = gameObject.GetComponent<Fading>().BeginFade(1);
-		yield return new WaitForSeconds(fladetime);
+		float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+		yield return new WaitForSeconds(fadeTime);
 		// isnextlevel guards the advance, and it is cleared after one use.
 		if (isnextlevel) {
 			index += 1;
@@ -324,8 +324,8 @@ public class Tampet_GameController : MonoBehaviour
 
 	IEnumerator next(){
 		yield return new WaitForSeconds (5.5f);
-		float fladetime = gameObject.GetComponent<Fading>().BeginFade(1);
-		yield return new WaitForSeconds(fladetime);
+		float fadeTime = gameObject.GetComponent<Fading>().BeginFade(1);
+		yield return new WaitForSeconds(fadeTime);
 		if (isnextlevel) {
 			index += 1;
 			if (index > resuft.Count - 1) {

@@ -12,7 +12,7 @@ public class gift : MonoBehaviour
 {
     [SerializeField]
     public GameObject giftbox;
-    Sequence giftteewn;
+    Sequence giftTween;
     public GameObject anim;
     public GameObject animlight;
 
@@ -30,7 +30,7 @@ public class gift : MonoBehaviour
     bool isrun=true;
    
     public GameObject name;
-    float tranfacy = 1;
+    float lidalpha = 1;
 
     public Sprite[] sourcegift;
     // Start is called before the first frame update
@@ -69,12 +69,12 @@ public class gift : MonoBehaviour
                     switch (PlayerPrefs.GetInt("IsGame"))
                     {
                         case 0:
-                            opengiftbox_controller.nextleve();
+                            opengiftbox_controller.nextlevel();
                             break;
                         case 1:
-                            tampet_controller.destroygidt();
+                            tampet_controller.destroygift();
                             break;
-                    case 2: game3controller.destroygidt();break;
+                    case 2: game3controller.destroygift();break;
                     case 3: game4controller.clicknext();break;
                     }
                
@@ -111,33 +111,33 @@ public class gift : MonoBehaviour
     }
     void giftanim1()
     {
-        giftteewn = DOTween.Sequence();
+        giftTween = DOTween.Sequence();
         
-        giftteewn.Append(lidgift.transform.DOMoveY(0.001f, 0.95f));
-        giftteewn.Append(lidgift.transform.DOMoveY(0f, 0.05f));
-        giftteewn.SetLoops(-1);
+        giftTween.Append(lidgift.transform.DOMoveY(0.001f, 0.95f));
+        giftTween.Append(lidgift.transform.DOMoveY(0f, 0.05f));
+        giftTween.SetLoops(-1);
 
     }
     void giftanim()
     {
 
         // Stretches to 1.2 in Y and back over 1 s; -1 repeats it forever.
-        giftteewn = DOTween.Sequence();
+        giftTween = DOTween.Sequence();
 
 
-        giftteewn.Append(giftbox.transform.DOScaleY(1.2f, 0.5f));
-        giftteewn.Append(giftbox.transform.DOScaleY(1, 0.5f));
+        giftTween.Append(giftbox.transform.DOScaleY(1.2f, 0.5f));
+        giftTween.Append(giftbox.transform.DOScaleY(1, 0.5f));
         
     
        
 
 
-        giftteewn.SetLoops(-1);
+        giftTween.SetLoops(-1);
     }
     void opengift()
     {
         // false stops the bounce where it is instead of jumping to its end values.
-        giftteewn.Kill(false);
+        giftTween.Kill(false);
          Sequence sequence =DOTween.Sequence();
         
         sequence.Append(giftbox.transform.DOScale(0.7f, 0.1f));
@@ -158,8 +158,8 @@ public class gift : MonoBehaviour
                     animObject.transform.SetParent(transform);
                     GameObject animlightObject = Instantiate(animlight, new Vector2(transform.position.x, transform.position.y + 2), Quaternion.identity);
                     animlightObject.transform.SetParent(transform);
-                    tranfacy = tranfacy - 0.2f;
-                lidgift.gameObject.GetComponent<SpriteRenderer>().color= new Color(1, 1, 1, tranfacy);
+                    lidalpha = lidalpha - 0.2f;
+                lidgift.gameObject.GetComponent<SpriteRenderer>().color= new Color(1, 1, 1, lidalpha);
 
                
                 });
