@@ -44,7 +44,7 @@ class Drag : MonoBehaviour {
 	}
 	void OnMouseUp(){
 
-		dragging = !true;
+		dragging = false;
 		// iscorrect reflects the last trigger contact with a same-named "resuft" slot, so dropping
 		// over the matching slot counts even if others overlap.
 		if(iscorrect){

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Game2_Audiocontroller : MonoBehaviour {
-	//Khai b o	c thu c tính
+	//Khai báo các thuộc tính
 
 	public AudioClip[] audioClips;
 	public AudioSource audioSource;

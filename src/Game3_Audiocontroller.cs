@@ -21,7 +21,7 @@ public class Game3_Audiocontroller : MonoBehaviour {
 	}
 
 	public void playSound(string name){
-		AudioClip sound = Resources.Load ("Audio/GAME1/"+name) as AudioClip;;
+		AudioClip sound = Resources.Load ("Audio/GAME1/"+name) as AudioClip;
 		audioSource.PlayOneShot (sound);
 	}
 
