@@ -430,7 +430,7 @@ public class GameController : MonoBehaviour {
 				// Make answer
 	IEnumerator makeAnswer (){
 		position = new Vector2 (-8, -5);
-		listbutton = new GameObject[9];
+		listbutton = new GameObject[list_mixword.Length];
 
 		for (int i=0; i<list_mixword.Length; i++) {
 			// The sprite is set on the prefab before it is cloned, so the clone carries this
@@ -475,7 +475,7 @@ public class GameController : MonoBehaviour {
 	/// letter can never find a free slot.
 	/// </summary>
 	void  mixword (){
-		int random = UnityEngine.Random.Range (0, 9);
+		int random = UnityEngine.Random.Range (0, list_mixword.Length);
 		if (list_mixword [random] == null) {
 			list_mixword [random] = letters [positon];
 		} else {
