@@ -1,4 +1,4 @@
-// Issue 2: the collection screen.
+// The collection screen.
 using System.Linq;
 using UnityEngine;
 using Xunit;

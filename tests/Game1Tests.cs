@@ -1,4 +1,4 @@
-// Issue 3: game 1 (spelling with letter tiles), the gift reward and the tutorial.
+// Game 1 (spelling with letter tiles), the gift reward and the tutorial.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 4: Game 2, bathing an animal.
+// Game 2, bathing an animal.
 using System.Linq;
 using UnityEngine;
 using Xunit;

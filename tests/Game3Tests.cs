@@ -1,4 +1,4 @@
-// Issue 5: Game 3, counting pictures.
+// Game 3, counting pictures.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;

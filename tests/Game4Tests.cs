@@ -1,4 +1,4 @@
-// Issue 6: Game 4, letters, food and shapes.
+// Game 4, letters, food and shapes.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 2: the menu, the way to the collection, and mute.
+// The menu, the way to the collection, and mute.
 using System.Linq;
 using UnityEngine;
 using Xunit;
